@@ -386,6 +386,8 @@ namespace BrivaNix
         private void AnalysisOptions_FormClosed(object sender, FormClosedEventArgs e)
         {
             FormShowing = false;
+            // The options chosen here are written to the INI when SpectrumViewer closes.
+            SpectrumViewer.INI.ZAGauss_IO = true;
         }
 
         /// <summary>

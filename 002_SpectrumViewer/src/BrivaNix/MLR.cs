@@ -1,5 +1,5 @@
 using System;
-using Output;
+using static BrivaNix.Output;
 namespace BrivaNix
 {
     ///<summary>	

@@ -1523,7 +1523,7 @@ namespace BrivaNix
                         {
                             while (!sr.EndOfStream)
                             {
-                                AnalysisOptions.enCalib[r] = Convert.ToSingle(sr.ReadLine().Trim());
+                                AnalysisOptions.enCalib[r + 1] = Convert.ToSingle(sr.ReadLine().Trim());
                                 r++;
                             }
                             AnalysisOptions.N_AutoCal_Peaks = r;
