@@ -940,9 +940,9 @@ namespace BrivaNix
                     a = 0.0;
 
                 Ancalc.Peaks.Pos[p] = Ancalc.Peaks.Pos[p] - a;
-                // The width at half maximum of the convolute, doubled. It seeds both the linear
-                // and nonlinear fits.
-                Ancalc.Peaks.fwhm[p] = 2.0 * FWxM(Convert.ToInt32(Ancalc.Peaks.pks[p]), Convert.ToInt32(Ancalc.Peaks.pke[p]), cnvData, 2);
+                // The full width at half maximum of the convolute, close to the peak's own. It
+                // seeds both the linear and nonlinear fits.
+                Ancalc.Peaks.fwhm[p] = FWxM(Convert.ToInt32(Ancalc.Peaks.pks[p]), Convert.ToInt32(Ancalc.Peaks.pke[p]), cnvData, 2);
             }
             /// Fit Peaks
             int i = 1;
