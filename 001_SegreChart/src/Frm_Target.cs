@@ -2547,10 +2547,10 @@ namespace SegreChart
 			int idaughter2;
 			int idaughter3;
 			bool Continue = true;
-			// A non-positive index means the ZA was not found in Gbl.NucData. The walk stops at
+			// A negative index means the ZA was not found in Gbl.NucData. The walk stops at
 			// this nuclide and the rest of the tree is still visited.
 			int s=Utils.IndexFromZA(iZA);
-			if(s<=0)
+			if(s<0)
 			{
 				Cursor.Current = Cursors.Default;
 				MessageBox.Show(" Bad iZA in routine WalkTree \nCan't find index of "+Utils.ZAtoElementName(iZA));

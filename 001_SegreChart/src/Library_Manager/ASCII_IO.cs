@@ -387,7 +387,7 @@ namespace Library_Manager
 			w.WriteLine("#");
 			w.WriteLine("#");
 			w.WriteLine("#\t Energy\t     Library");
-			w.WriteLine("#\t  (keV)\t     Nuclide\tYield\t\tAg1\t\tAg2");
+			w.WriteLine("#\t  (keV)\t     Nuclide\tYield\t\tAg1\t\tAg2\t\tFlags");
 			w.WriteLine("#");
 			
 			int xZA = 0; int localEnergyIndex = 0;
@@ -431,7 +431,7 @@ namespace Library_Manager
 				// refer to it; otherwise the line begins with the energy index.
 				w.WriteLine( rowIdx + localEnergyIndex + "\t" + energy.ToString("0.00").PadLeft(7) + "\t\t" 
 					        + (nuzaList.FindIndex( delegate(int x) { return x == Convert.ToInt32(tr["ZA"]); }) + 1) + "\t" + ybr
-					        + "\t\t" + ag1.Trim() + "\t\t" + ag2.Trim());
+					        + "\t\t" + ag1.Trim() + "\t\t" + ag2.Trim() + "\t\t" + flagval);
 				localEnergyIndex++;
 			}
 			

@@ -156,9 +156,9 @@ namespace SegreChart
             }
         }
         /// <summary>
-        /// Uses the same switch points as HlifeToStr. The value is scaled to years, days or hours
-        /// with unit codes 5, 4 and 3, and every other case reports code 1. Zero returns 0 with
-        /// code 1.
+        /// Uses the same switch points as HlifeToStr. The value is scaled to years, days, hours or
+        /// minutes with unit codes 5, 4, 3 and 2, and every other case reports code 1. Zero returns
+        /// 0 with code 1.
         /// </summary>
         public static float HlifeToGvFormat(float hlife, out int halfLifeUnits)
         {
@@ -193,7 +193,7 @@ namespace SegreChart
                 else if (dblHalflife > minutes)
                 {
                     dblHalflife /= (60);
-                    halfLifeUnits = 1;   //10**0=s
+                    halfLifeUnits = 2;   //min
                 }
                 else if (dblHalflife >= 1)
                     halfLifeUnits = 1;   //10**0=s
