@@ -34,8 +34,8 @@ namespace MCAIOx
             {
                 // Taking the square root first turns the fit into width against Sqrt(E), so
                 // C2*Sqrt(E)^2 gives the C2*E term of Equation; an energy of 100 enters as 10.
-                xdat[n] = System.Math.Sqrt(Convert.ToDouble(ANSI_N42_IO.SGetEnt(ref es)));
-                ydat[n] = Convert.ToDouble(ANSI_N42_IO.SGetEnt(ref fs));
+                xdat[n] = System.Math.Sqrt(Convert.ToDouble(SegreChart.StrUtils.GetEnt(ref es)));
+                ydat[n] = Convert.ToDouble(SegreChart.StrUtils.GetEnt(ref fs));
                 // Equal weights make this an unweighted least-squares fit.
                 wt[n] = 1.0f;
                 n++;
