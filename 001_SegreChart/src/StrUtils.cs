@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Security.Cryptography;
 
 /// <summary>
 /// Utilitiies that are used by AL
@@ -216,6 +217,51 @@ namespace SegreChart
 			for (int i = 0; i < Math.Min(maxBytes, chars.Length); i++)
 				bytes[i] = Convert.ToByte(chars[i]);
 			return bytes;
+		}
+
+		/// <summary>
+		/// Returns the string with its characters in reverse order, e.g. "1A2B" gives "B2A1".
+		/// </summary>
+		public static string Inverse(string s)
+		{
+			char[] chars = s.ToCharArray();
+			Array.Reverse(chars);
+			return new string(chars);
+		}
+
+		/// <summary>
+		/// AES encryption of a text with a shared secret.
+		/// </summary>
+		public static class Crypto
+		{
+			/// <summary>
+			/// The key is derived from the shared secret with a random salt (PBKDF2, 1000 rounds); the
+			/// result is Base64 of salt, IV and cipher text, so a reader with the same secret can
+			/// decrypt it.
+			/// </summary>
+			public static string EncryptStringAES(string plainText, string sharedSecret)
+			{
+				byte[] salt = new byte[16];
+				using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+					rng.GetBytes(salt);
+				using (Rfc2898DeriveBytes key = new Rfc2898DeriveBytes(sharedSecret, salt, 1000))
+				using (Aes aes = Aes.Create())
+				{
+					aes.Key = key.GetBytes(aes.KeySize / 8);
+					aes.GenerateIV();
+					using (MemoryStream ms = new MemoryStream())
+					{
+						ms.Write(salt, 0, salt.Length);
+						ms.Write(aes.IV, 0, aes.IV.Length);
+						using (CryptoStream cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
+						{
+							byte[] plain = System.Text.Encoding.UTF8.GetBytes(plainText);
+							cs.Write(plain, 0, plain.Length);
+						}
+						return Convert.ToBase64String(ms.ToArray());
+					}
+				}
+			}
 		}
 	}
 }

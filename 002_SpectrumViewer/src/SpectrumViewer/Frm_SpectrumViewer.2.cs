@@ -168,8 +168,8 @@ namespace SpectrumViewer {
           // Energy mode finds the background channel span [cC, nC) that covers the same energies
           // as primary channel k, so spectra with different calibrations line up.
           double cE = currentEnergy(k), nE = currentEnergy(k+1);
-          double cC = Utils.EnergyToChannel(backgroundData, cE);
-          double nC = Utils.EnergyToChannel(backgroundData, nE);
+          double cC = MCAIOx.Utils.EnergyToChannel(backgroundData, cE);
+          double nC = MCAIOx.Utils.EnergyToChannel(backgroundData, nE);
           double bkd = 0;
           int numCh = backgroundData.nChannels;
           int iC = (int)cC, iN = (int)nC;

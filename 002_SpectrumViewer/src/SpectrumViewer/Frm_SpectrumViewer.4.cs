@@ -11,9 +11,7 @@ using NPlot;
 using NPlot.Windows;
 
 using MCAIOx;
-using MCA_Peak_Analysis_gui_gr.Properties;
 using SpectrumViewer;
-using pn;
 
 namespace SpectrumViewer
 {

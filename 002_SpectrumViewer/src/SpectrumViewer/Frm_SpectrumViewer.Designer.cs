@@ -383,7 +383,7 @@ namespace SpectrumViewer
 
         internal static int[] correlationWidth;
 
-        internal static global::System.Collections.Generic.List<global::Peak> foundPeaks;
+        internal static global::System.Collections.Generic.List<global::SpectrumViewer.Peak> foundPeaks;
 
         private float[] primaryYplotData;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using NPlot;
 using System.IO;
-using UtilityHM;
 using SegreChart;
 using System.Security.Cryptography;
 using Injection_Toolbox;
@@ -321,7 +320,7 @@ namespace SpectrumViewer
                 double Ex = currentEnergy(nx);
                 // Converts the FWHM in energy to a width in channels, for example 2.0 keV / 0.5
                 // keV per channel = 4 channels.
-                double width = Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
+                double width = MCAIOx.Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
                 if (mode > 0)
                 {
                     // 1 sigma resolution
@@ -427,7 +426,7 @@ namespace SpectrumViewer
             for (int chan = 0; chan < chans; chan++)
             {
                 double Ex = currentEnergy(chan);
-                double width = Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
+                double width = MCAIOx.Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
                 // FWHM ~ 2.355 sigma;  get correlation width for rolling average
                 n = Math.Max(3, (int)(.6 * width + .5));
                 // correlation width has to be an odd number to be symmetrical

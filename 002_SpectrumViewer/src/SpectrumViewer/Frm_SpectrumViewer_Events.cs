@@ -14,8 +14,6 @@ using NPlot.Windows;
 
 using MCAIOx;
 using SegreChart;
-using MySql2SQLite;
-using ZA_MDA;
 
 namespace SpectrumViewer
 {
