@@ -99,6 +99,7 @@ namespace Tests
                 Assert.Equal(AppData, Frm_SpectrumViewer.AppDataPath);
                 Frm_SpectrumViewer.ChannelByChannel = false;
                 Frm_SpectrumViewer.PeakScanSigma = 3.5f;
+                frm_ColorPicker.PrimaryLineWidth = 3;
                 f.Close();
             });
             Frm_SpectrumViewer.ChannelByChannel = true;
@@ -106,6 +107,7 @@ namespace Tests
             OnUi(f =>
             {
                 Assert.Equal(3.5f, Frm_SpectrumViewer.PeakScanSigma);
+                Assert.Equal(3, frm_ColorPicker.PrimaryLineWidth);
                 Assert.True(Get<MenuItem>(f, "menuItemEnergy").Checked);
                 var combo = Get<ComboBox>(f, "comboBoxCalibrationSources");
                 Assert.Contains("Co-60", combo.Items.Cast<object>().Select(o => o.ToString()));
