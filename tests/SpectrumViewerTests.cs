@@ -20,7 +20,7 @@ namespace Tests
         static readonly Queue<string> Answers = new Queue<string>();
         static readonly string Home = Path.Combine(Path.GetTempPath(), "svtests" + Guid.NewGuid().ToString("N"));
         static readonly string Spectra = Path.Combine(Home, "spectra");
-        static readonly string AppData = Path.Combine(Home, "Example Nuclear Software", "SpectrumViewer", Application.ProductName);
+        static readonly string AppData = Path.Combine(Home, "Example Nuclear Software", "SpectrumViewer", "SpectrumViewer");
 
         static SpectrumViewerTests()
         {

@@ -224,7 +224,9 @@ namespace SpectrumViewer
             }
             else if (specType == MCAIOx.Spectrum_IO.SpectrumType.background)
             {
-                backgroundData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.BackgroundSpectrumIndex];
+                // An empty name is a copy of the primary, already in place; a file read fills the IO slot.
+                if (fName.Length > 0)
+                    backgroundData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.BackgroundSpectrumIndex];
                 textBoxBackground.Text = fName;
                 menuItemNormalizeBackgroundSpectrum.Enabled = true;
                 menuItemSubtractBackgroundSpectrum.Enabled = true;
@@ -234,7 +236,8 @@ namespace SpectrumViewer
             }
             else if (specType == MCAIOx.Spectrum_IO.SpectrumType.reference)
             {
-                referenceData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.ReferenceSpectrumIndex];
+                if (fName.Length > 0)
+                    referenceData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.ReferenceSpectrumIndex];
                 textBoxReference.Text = fName;
                 vScrollBarReferenceOffset.Visible = true;
                 menuItemNormalizeReferenceSpectrum.Enabled = true;

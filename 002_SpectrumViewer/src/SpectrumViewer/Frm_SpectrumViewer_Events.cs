@@ -139,9 +139,12 @@ namespace SpectrumViewer
 
     private void updateEnergyCalibrationDisplay()
     {
+      // The text boxes parse their text back into primaryData, so the unrounded values are restored.
+      float zero = primaryData.fEZero, gain = primaryData.fEGain, quad = primaryData.fEQuad;
       textBoxZero.Text = primaryData.fEZero.ToString("0.00");
       textBoxGain.Text = primaryData.fEGain.ToString("0.0000"); 
       textBoxQuad.Text = primaryData.fEQuad.ToString("0.000E+0");
+      primaryData.fEZero = zero; primaryData.fEGain = gain; primaryData.fEQuad = quad;
       textBoxZero.Refresh();
       textBoxGain.Refresh();
       textBoxQuad.Refresh();

@@ -562,6 +562,12 @@ namespace SpectrumViewer
                 Reader.SetIniValue(Section1, "ReferenceLineColor", frm_ColorPicker.ReferenceLineColor.ToArgb().ToString());
                 Reader.SetIniValue(Section1, "MajorGridLineColor", frm_ColorPicker.MajorGridLineColor.ToArgb().ToString());
                 Reader.SetIniValue(Section1, "MinorGridLineColor", frm_ColorPicker.MinorGridLineColor.ToArgb().ToString());
+                Reader.SetIniValue(Section1, "PrimaryLineWidth", frm_ColorPicker.PrimaryLineWidth.ToString());
+                Reader.SetIniValue(Section1, "PeaksLineWidth", frm_ColorPicker.PeaksLineWidth.ToString());
+                Reader.SetIniValue(Section1, "BackgroundLineWidth", frm_ColorPicker.BackgroundLineWidth.ToString());
+                Reader.SetIniValue(Section1, "ReferenceLineWidth", frm_ColorPicker.ReferenceLineWidth.ToString());
+                Reader.SetIniValue(Section1, "MajorGridLineWidth", frm_ColorPicker.MajorGridLineWidth.ToString());
+                Reader.SetIniValue(Section1, "MinorGridLineWidth", frm_ColorPicker.MinorGridLineWidth.ToString());
 
 
                 // The output target is set to the same path, so Save overwrites the file that was
