@@ -399,6 +399,7 @@ namespace SpectrumViewer {
       Cursor = Cursors.Default;
       menuItemPeakReport.Enabled = true;
       menuItemPeakReport_Click(sender, e);
+      if (frm_PeakInformation.peaks.Count > 0) using (var pi = new frm_PeakInformation()) { ScreenUtils.SetScreen(pi); pi.ShowDialog(); }
       menuItemDisplayPeakRegions.Enabled = true;
       menuItemDisplayPeakRegions.Checked = true;
       Draw_Plot();

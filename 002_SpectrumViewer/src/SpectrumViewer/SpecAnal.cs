@@ -46,7 +46,7 @@ namespace SpectrumViewer
 
         /// <summary>
         /// Reads the primary spectrum, writes convolute.txt to the current directory, and shows the
-        /// report in a new frm_Output window. The local arrays hold up to 4096 channels, indexed
+        /// report in a new SegreChart.Frm_Output window. The local arrays hold up to 4096 channels, indexed
         /// from 1.
         /// </summary>
         internal static void Analyze()
@@ -217,8 +217,8 @@ namespace SpectrumViewer
             output.Append("---------------------" + newLine);
             output.Append(newLine);
 
-            SegreChart.frm_Output OutPut1 = new SegreChart.frm_Output();
-            OutPut1.clearTextBox();
+            SegreChart.Frm_Output OutPut1 = new SegreChart.Frm_Output();
+            OutPut1.ClearTextBox();
             OutPut1.RichTextBox.AppendText(output.ToString()); 
 
             OutPut1.Show();
