@@ -24,10 +24,10 @@ CREATE TABLE Betas  (iZA INTEGER NOT NULL, Energy REAL, Br REAL, AvgEnergy REAL)
 CREATE TABLE Alphas (iZA INTEGER NOT NULL, Energy REAL, Br REAL, Ag1 REAL, Ag2 REAL);
 
 --                   iZA     Isotope    Hlife (s)    iD1    BR1     iD2    BR2    iD3 BR3 iP1    iP2 iP3 GenMap Abund     ThG    ThM ResG ResM Gen Jpi     Mass         Q        Decay_Mode
-INSERT INTO Nuclides VALUES (100220, 'Ne-22',   NULL,        0,     0,      0,     0,     0,  0,  110220,0,  0,  8,   0.0925,   0.046, 0,  0,   0,   '', '0+',   21.9913851,  0,       '');
-INSERT INTO Nuclides VALUES (110220, 'Na-22',   8.2104e7,    100220,1.0,    0,     0,     0,  0,  0,     0,  0,  32,  0,        0,     0,  0,   0,   '', '3+',   21.9944364,  2.8423,  'EC+B+');
-INSERT INTO Nuclides VALUES (180410, 'Ar-41',   6576.6,      190410,1.0,    0,     0,     0,  0,  0,     0,  0,  1,   0,        0,     0,  0,   0,   '', '7/2-', 40.9645006,  2.4916,  'B-');
-INSERT INTO Nuclides VALUES (190410, 'K-41',    NULL,        0,     0,      0,     0,     0,  0,  180410,0,  0,  8,   0.067302, 1.46,  0,  1.4, 0,   '', '3/2+', 40.9618253,  0,       '');
+INSERT INTO Nuclides VALUES (100022, 'Ne-22',   NULL,        0,     0,      0,     0,     0,  0,  110022,0,  0,  8,   0.0925,   0.046, 0,  0,   0,   '', '0+',   21.9913851,  0,       '');
+INSERT INTO Nuclides VALUES (110022, 'Na-22',   8.2104e7,    100022,1.0,    0,     0,     0,  0,  0,     0,  0,  32,  0,        0,     0,  0,   0,   '', '3+',   21.9944364,  2.8423,  'EC+B+');
+INSERT INTO Nuclides VALUES (180041, 'Ar-41',   6576.6,      190041,1.0,    0,     0,     0,  0,  0,     0,  0,  1,   0,        0,     0,  0,   0,   '', '7/2-', 40.9645006,  2.4916,  'B-');
+INSERT INTO Nuclides VALUES (190041, 'K-41',    NULL,        0,     0,      0,     0,     0,  0,  180041,0,  0,  8,   0.067302, 1.46,  0,  1.4, 0,   '', '3/2+', 40.9618253,  0,       '');
 INSERT INTO Nuclides VALUES (270060, 'Co-60',   1.66344e8,   280060,1.0,    0,     0,     0,  0,  0,     0,  0,  1,   0,        2.0,   0,  4.3, 0,   '', '5+',   59.9338171,  2.8229,  'B-');
 INSERT INTO Nuclides VALUES (280060, 'Ni-60',   NULL,        0,     0,      0,     0,     0,  0,  270060,0,  0,  8,   0.262231, 2.9,   0,  1.5, 0,   '', '0+',   59.9307864,  0,       '');
 INSERT INTO Nuclides VALUES (550137, 'Cs-137',  9.4925e8,    560437,0.9470, 560137,0.0530,0,  0,  0,     0,  0,  4,   0,        0.25,  0,  0.36,0,   '', '7/2+', 136.9070895, 1.1756,  'B-');
@@ -42,10 +42,10 @@ INSERT INTO Nuclides VALUES (930237, 'Np-237',  6.7658e13,   910233,1.0,    0,  
 INSERT INTO Nuclides VALUES (950241, 'Am-241',  1.3652e10,   930237,1.0,    0,     0,     0,  0,  0,     0,  0,  1,   0,        587,   0,  0,   0,   '', '5/2-', 241.0568291, 5.6378,  'A');
 
 --                 iZA     Energy    Br        Ag1       Ag2   BrMap
-INSERT INTO Gammas VALUES (110220, 1274.537, 0.9994,  0,        0,    0);
-INSERT INTO Gammas VALUES (110220, 511.0,    1.807,   0,        0,    256);
-INSERT INTO Gammas VALUES (180410, 1293.64,  0.9916,  0,        0,    0);
-INSERT INTO Gammas VALUES (180410, 1677.0,   0.000516,0,        0,    0);
+INSERT INTO Gammas VALUES (110022, 1274.537, 0.9994,  0,        0,    0);
+INSERT INTO Gammas VALUES (110022, 511.0,    1.807,   0,        0,    256);
+INSERT INTO Gammas VALUES (180041, 1293.64,  0.9916,  0,        0,    0);
+INSERT INTO Gammas VALUES (180041, 1677.0,   0.000516,0,        0,    0);
 INSERT INTO Gammas VALUES (270060, 1332.492, 0.999826,1173.228, 0,    0);
 INSERT INTO Gammas VALUES (270060, 1173.228, 0.9985,  1332.492, 0,    0);
 INSERT INTO Gammas VALUES (270060, 826.10,   0.000076,1332.492, 0,    0);
@@ -83,8 +83,8 @@ INSERT INTO Gammas VALUES (950241, 98.97,    0.000203,0,        0,    0);
 INSERT INTO Gammas VALUES (950241, 102.98,   0.000195,0,        0,    0);
 
 --                iZA     Energy   Br      AvgEnergy
-INSERT INTO Betas VALUES (110220, 545.7,   0.9018, 215.5);
-INSERT INTO Betas VALUES (180410, 1198.1,  0.9916, 459.0);
+INSERT INTO Betas VALUES (110022, 545.7,   0.9018, 215.5);
+INSERT INTO Betas VALUES (180041, 1198.1,  0.9916, 459.0);
 INSERT INTO Betas VALUES (270060, 317.88,  0.9988, 95.77);
 INSERT INTO Betas VALUES (270060, 1491.0,  0.0012, 625.9);
 INSERT INTO Betas VALUES (550137, 514.03,  0.9470, 174.3);
