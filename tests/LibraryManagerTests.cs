@@ -212,7 +212,8 @@ namespace Tests
 		[Fact]
 		public void SaveByNuclideAndByEnergyThenOpenFromMenuRecentAndCommandLine()
 		{
-			Start(MasterDb(), "[Parameters]", "NumGammas=0");
+			string db = MasterDb();
+			Start(db, "[Parameters]", "NumGammas=0");
 			Drop("Co-60");
 			Drop("Ba-137m");
 			foreach (bool byNuclide in new[] { true, false })
@@ -236,7 +237,7 @@ namespace Tests
 			}
 			Target.Dispose();
 			Frm_Target.TargetCommandLineArg = Path.Combine(dir, "targetTrue.txt");
-			try { Start(MasterDb()); }
+			try { Start(db); }
 			finally { Frm_Target.TargetCommandLineArg = null; }
 			Assert.Equal(2, Items(Target, "listBox1").Count);
 		}
