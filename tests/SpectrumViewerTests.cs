@@ -15,9 +15,11 @@ namespace Tests
     /// Each test runs on its own STA thread; a timer answers InputBoxes from Answers and closes any
     /// other dialog, so the handlers run as from the menus.
     /// </summary>
+    [Collection("SpectrumViewer")]
     public class SpectrumViewerTests
     {
         static readonly Queue<string> Answers = new Queue<string>();
+        static readonly List<string> Closed = new List<string>();
         static readonly string Home = Path.Combine(Path.GetTempPath(), "svtests" + Guid.NewGuid().ToString("N"));
         static readonly string Spectra = Path.Combine(Home, "spectra");
         static readonly string AppData = Path.Combine(Home, "Example Nuclear Software", "SpectrumViewer", "SpectrumViewer");
@@ -42,6 +44,9 @@ namespace Tests
 
         static void Open(Frm_SpectrumViewer f, string file, MCAIOx.Spectrum_IO.SpectrumType t) => Call(f, "openFileNow", file, t);
 
+        static void Drop(Frm_SpectrumViewer f, string handler, string file) =>
+            Call(f, handler, null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
         /// <summary>
         /// An ASCII spectrum: header "channels live real zero gain quad title", then one count a line.
         /// </summary>
@@ -57,6 +62,7 @@ namespace Tests
         static void OnUi(Action<Frm_SpectrumViewer> body)
         {
             Exception error = null;
+            Closed.Clear();
             var t = new Thread(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -69,7 +75,7 @@ namespace Tests
                             Get<TextBox>(d, "textBoxInput").Text = Answers.Dequeue();
                             Get<Button>(d, "buttonOK").PerformClick();
                         }
-                        else d.Close();
+                        else { Closed.Add(d.Text); d.Close(); }
                     }
                 };
                 timer.Start();
@@ -241,6 +247,85 @@ namespace Tests
                 Click(f, "menuItemNew_Click");
                 Assert.False(Get<MenuItem>(f, "menuItemEdit").Enabled);
                 Assert.Equal(0, Frm_SpectrumViewer.primaryData.nChannels);
+            });
+        }
+
+        [Fact]
+        public void OpenEachFormatByDrop_StepThroughPrimaries()
+        {
+            string p = WriteSpectrum("f", 100, 0, 1, i => i % 50);
+            OnUi(f =>
+            {
+                Open(f, p, MCAIOx.Spectrum_IO.SpectrumType.spectrum);
+                var d = Frm_SpectrumViewer.primaryData;
+                d.stAcqStartTime = d.stSampleStartTime = d.stSampleStopTime = d.stEffCalTime = d.stEnergyCalTime
+                    = MCAIOx.C_Time.DateTimeToC_Time(new DateTime(2020, 1, 2));
+                string[] files = new[] { ".std", ".amp" }.Select(x => Path.Combine(Spectra, "f" + x)).ToArray();
+                foreach (string file in files)
+                    Assert.Equal("", MCAIOx.Spectrum_IO.WriteSpectrum(file, ref d));
+                foreach (string file in files)
+                {
+                    Drop(f, "panelSpectrum_DragDrop", file);
+                    Assert.Equal(Path.GetFileName(file), Get<TextBox>(f, "textBoxSpectrum").Text);
+                    Assert.Equal(49f, Frm_SpectrumViewer.primaryData.specData[49]);
+                }
+                Closed.Clear();
+                Drop(f, "panelBackground_DragDrop", p);
+                Drop(f, "panelReference_DragDrop", p);
+                Assert.Equal(49f, Frm_SpectrumViewer.backgroundData.specData[99]);
+                Assert.Equal(49f, Frm_SpectrumViewer.referenceData.specData[99]);
+                // Two primaries in the store: > steps to the second and wraps to the first.
+                var a = MCAIOx.Spectrum_IO.st_DataArray;
+                var second = new MCAIOx.ST_DATA { nChannels = 256, fEGain = 1 };
+                second.specData[5] = 9;
+                MCAIOx.Spectrum_IO.st_DataArray = new[] { a[0], second, a[1], a[2] };
+                MCAIOx.Spectrum_IO.nPrimarySpectra = 2;
+                Click(f, "buttonPrimaryUp_Click");
+                Assert.Equal(9f, Frm_SpectrumViewer.primaryData.specData[5]);
+                Assert.Equal("2 of 2", Get<TextBox>(f, "textBoxPrimarySpectrum").Text);
+                Click(f, "buttonPrimaryUp_Click");
+                Assert.Equal(5f, Frm_SpectrumViewer.primaryData.specData[5]);
+                MCAIOx.Spectrum_IO.nPrimarySpectra = 1;
+                Assert.Empty(Closed);
+            });
+        }
+
+        [Fact]
+        public void GraphOptions_Print_HelpAndParameterWindows()
+        {
+            string p = WriteSpectrum("o", 100, 0, 1, i => 100 + i);
+            OnUi(f =>
+            {
+                Open(f, p, MCAIOx.Spectrum_IO.SpectrumType.spectrum);
+                Open(f, p, MCAIOx.Spectrum_IO.SpectrumType.reference);
+                Click(f, "menuItemLinear_Click");
+                Assert.True(Get<MenuItem>(f, "menuItemLinear").Checked);
+                Click(f, "menuItemGridFine_Click");
+                Assert.Equal(2, Get<int>(f, "nGridType"));
+                Click(f, "menuItemGridNone_Click");
+                Assert.Equal(0, Get<int>(f, "nGridType"));
+                foreach (string h in new[] { "menuItemGuideVertical_Click", "menuItemGuideHorizontal_Click", "menuItemDragVertical_Click", "menuItemDragAxis_Click", "menuItemDragZoom_Click" })
+                    Click(f, h);
+                Click(f, "menuItemXaxisChannels_Click");
+                Assert.True(Get<bool>(f, "X_Axis_Channels"));
+                Click(f, "menuItemXaxisEnergy_Click");
+                Call(f, "vScrollBarGlobalMax_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbTrack, 100));
+                Assert.Equal(Math.E, Get<double>(f, "globalMaxMultiplier"), 5);
+                Call(f, "vScrollBarOffset_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbTrack, 100));
+                Assert.Equal(1 / Math.E, Get<double>(f, "referenceOffsetMultiplier"), 5);
+                // No printer here: the page handler draws the plot onto a bitmap page.
+                using (var page = new System.Drawing.Bitmap(400, 300))
+                using (var g = System.Drawing.Graphics.FromImage(page))
+                {
+                    var r = new System.Drawing.Rectangle(0, 0, 400, 300);
+                    Call(f, "pd_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, r, r, null));
+                    Assert.Equal(frm_ColorPicker.PlotBackgroundColor.ToArgb(), page.GetPixel(200, 150).ToArgb());
+                }
+                Click(f, "menuItemWhatsNew_Click");
+                Click(f, "menuItemSpectrumParameters_Click");
+                Click(f, "menuItemGraphColors_Click");
+                Assert.Equal(3, Closed.Count);
+                Assert.Equal("What's New in SpectrumViewer", Closed[0]);
             });
         }
     }
