@@ -168,8 +168,8 @@ namespace SpectrumViewer {
           // Energy mode finds the background channel span [cC, nC) that covers the same energies
           // as primary channel k, so spectra with different calibrations line up.
           double cE = currentEnergy(k), nE = currentEnergy(k+1);
-          double cC = Utils.EnergyToChannel(backgroundData, cE);
-          double nC = Utils.EnergyToChannel(backgroundData, nE);
+          double cC = MCAIOx.Utils.EnergyToChannel(backgroundData, cE);
+          double nC = MCAIOx.Utils.EnergyToChannel(backgroundData, nE);
           double bkd = 0;
           int numCh = backgroundData.nChannels;
           int iC = (int)cC, iN = (int)nC;
@@ -399,6 +399,7 @@ namespace SpectrumViewer {
       Cursor = Cursors.Default;
       menuItemPeakReport.Enabled = true;
       menuItemPeakReport_Click(sender, e);
+      if (frm_PeakInformation.peaks.Count > 0) using (var pi = new frm_PeakInformation()) { ScreenUtils.SetScreen(pi); pi.ShowDialog(); }
       menuItemDisplayPeakRegions.Enabled = true;
       menuItemDisplayPeakRegions.Checked = true;
       Draw_Plot();

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using NPlot;
 using System.IO;
-using UtilityHM;
 using SegreChart;
 using System.Security.Cryptography;
 using Injection_Toolbox;
@@ -225,7 +224,9 @@ namespace SpectrumViewer
             }
             else if (specType == MCAIOx.Spectrum_IO.SpectrumType.background)
             {
-                backgroundData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.BackgroundSpectrumIndex];
+                // An empty name is a copy of the primary, already in place; a file read fills the IO slot.
+                if (fName.Length > 0)
+                    backgroundData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.BackgroundSpectrumIndex];
                 textBoxBackground.Text = fName;
                 menuItemNormalizeBackgroundSpectrum.Enabled = true;
                 menuItemSubtractBackgroundSpectrum.Enabled = true;
@@ -235,7 +236,8 @@ namespace SpectrumViewer
             }
             else if (specType == MCAIOx.Spectrum_IO.SpectrumType.reference)
             {
-                referenceData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.ReferenceSpectrumIndex];
+                if (fName.Length > 0)
+                    referenceData = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.ReferenceSpectrumIndex];
                 textBoxReference.Text = fName;
                 vScrollBarReferenceOffset.Visible = true;
                 menuItemNormalizeReferenceSpectrum.Enabled = true;
@@ -321,7 +323,7 @@ namespace SpectrumViewer
                 double Ex = currentEnergy(nx);
                 // Converts the FWHM in energy to a width in channels, for example 2.0 keV / 0.5
                 // keV per channel = 4 channels.
-                double width = Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
+                double width = MCAIOx.Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
                 if (mode > 0)
                 {
                     // 1 sigma resolution
@@ -427,7 +429,7 @@ namespace SpectrumViewer
             for (int chan = 0; chan < chans; chan++)
             {
                 double Ex = currentEnergy(chan);
-                double width = Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
+                double width = MCAIOx.Utils.FWHMe(primaryData, Ex) / primaryData.fEGain;
                 // FWHM ~ 2.355 sigma;  get correlation width for rolling average
                 n = Math.Max(3, (int)(.6 * width + .5));
                 // correlation width has to be an odd number to be symmetrical
