@@ -9,6 +9,10 @@ using Mono.Data.Sqlite;
 using SegreChart;
 using Xunit;
 
+// The tests of both programs open forms and set process-wide state (environment, static settings):
+// they run one class at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>
