@@ -150,7 +150,7 @@ namespace Tests
 		[Fact]
 		public void DropCopiesDaughtersWithTopNAndThresholdOptions()
 		{
-			Start(MasterDb(), "[Parameters]", "NumGammas=2", "EnergyThreshold=100",
+			Frm_Source src = Start(MasterDb(), "[Parameters]", "NumGammas=2", "EnergyThreshold=100",
 				"[Library_Manager]", "CopyDaughters=True", "PromptIfNoGammas=False");
 			Drop("Cs-137");
 			Drop("Na-22");	// its daughter Ne-22 is the first row of the library
@@ -160,6 +160,10 @@ namespace Tests
 			Assert.Equal(new[] { 661.657f }, cs);	// X-rays below 100 keV left out
 			Assert.Equal(2, Tgt.Tables["Gammas"].Select("ZA = 110022").Length);
 			Assert.EndsWith("*", Target.Text);
+			Answer(() => src.Close(), f => DialogResult.No);	// "exit without saving?" No keeps both open
+			Assert.StartsWith("The data library has been modified!", dialogs.Single());
+			Assert.False(Frm_Source.TargetClosed);
+			Assert.True(src.Visible);
 		}
 
 		[Fact]
@@ -331,6 +335,9 @@ namespace Tests
 			Answer(() => Call(src, "OpenSourceLibrary", other));
 			Assert.Contains("master.db", src.Text);
 			Assert.Equal(0, Frm_Source.dsSrc.Tables["Nuclides"].Rows.Count);
+			Assert.Equal(Path.Combine(dir, "master.db"), Frm_Source.recentSourceNames[0]);
+			Answer(() => Call(src, "MenuItemRecentSources_Click", new MenuItem("&1 " + Frm_Source.recentSourceNames[0]), EventArgs.Empty));
+			Assert.Equal(16, Frm_Source.dsSrc.Tables["Nuclides"].Rows.Count);
 		}
 
 		[Fact]
