@@ -224,6 +224,7 @@ namespace Tests
 			Start(db, "[Parameters]", "NumGammas=0");
 			Drop("Co-60");
 			Drop("Ba-137m");
+			Tgt.Tables["Nuclides"].Rows[1]["sType"] = "I";
 			foreach (bool byNuclide in new[] { true, false })
 			{
 				string file = Path.Combine(dir, "target" + byNuclide + ".txt");
@@ -242,6 +243,8 @@ namespace Tests
 				Assert.True((bool)g[0]["f2"] && !(bool)g[0]["f1"] && (bool)g[4]["f1"]);	// X-ray, gamma
 				DataRow ba = Tgt.Tables["Nuclides"].Select("ZA = 560437")[0];
 				Assert.Equal(153.12f, (float)ba["Halflife"], 2);
+				Assert.Equal("I", ba["sType"]);
+				Assert.True((bool)ba["f3"] && (bool)Tgt.Tables["Nuclides"].Rows[0]["f1"]);	// GenMap: fission, thermal n
 			}
 			Target.Dispose();
 			Frm_Target.TargetCommandLineArg = Path.Combine(dir, "targetTrue.txt");

@@ -170,9 +170,11 @@ namespace Library_Manager
 					float Ig = Convert.ToSingle(arr[off++]);
 					targetRow["Uncertainty"] = Convert.ToSingle(arr[off++]);
 					targetRow["sType"] = "";
+					int noType;
+					// A number here is the flag word of a nuclide without a Type.
 					if (off < arr.Length)
-						if (!string.IsNullOrEmpty(arr[off])) 
-							targetRow["sType"] = arr[off];
+						if (!string.IsNullOrEmpty(arr[off]) && !int.TryParse(arr[off], out noType)) 
+							targetRow["sType"] = arr[off++];
 					if (DEBUG_INFO)
 						Console.WriteLine(e + "  " + targetRow["Isotope"] + "\t  " + targetRow["Z"] + "\t  " + targetRow["A"] + "\t  " + targetRow["P1"] + "\t  "
 						                         + targetRow["D1"] + "\t  " + targetRow["HalfLife"] + "\t  " + targetRow["HalflifeUnits"] + "\t  "
@@ -359,7 +361,7 @@ namespace Library_Manager
 			// The "*" written here makes the reader expect numbered nuclide lines.
 			w.WriteLine("\t"+dsTgt.Tables["Nuclides"].Rows.Count.ToString()+"\t\t1\t\t*\t\t" + creationDate );
 			w.WriteLine("#");
-			w.WriteLine("#\tZ\tA\tParent\tProgeny\tUse\tHalfLife\t\tEfactor\tUnc\tType" );
+			w.WriteLine("#\tZ\tA\tParent\tProgeny\tUse\tHalfLife\t\tEfactor\tUnc\tType\tFlags" );
 			w.WriteLine("#");
 			int nCnt = 1;
 			// Nuclides are written sorted by ZA and numbered from 1; gamma lines refer to these
@@ -368,11 +370,12 @@ namespace Library_Manager
 			{
 				nuzaList.Add(Convert.ToInt32(row["ZA"]));
 				// A is recovered from ZA, so the metastable offset stays in the written A field.
+				DataRow nucRow = row;
 				w.WriteLine( nCnt + "\t" + symbols[Convert.ToInt32(row["Z"])] + "\t" + ( (int)row["ZA"] - (int)row["Z"] *10000 ) + "\t" +
 				    Convert.ToString(row["P1"]) + "\t" 
 				    + Convert.ToString(row["D1"]) + "\t" + Convert.ToString("0") 
 					+ "\t" + Convert.ToString(row["Halflife"]) + hltu[Convert.ToInt32(row["HalflifeUnits"])] + "\t\t" + Convert.ToString("0.1")
-					+ "\t" + Convert.ToString(row["Uncertainty"]) + "\t" + Convert.ToString(row["sType"]) );				    
+					+ "\t" + Convert.ToString(row["Uncertainty"]) + "\t" + Convert.ToString(row["sType"]) + "\t" + encodeNuclideFlagWord(ref nucRow) );				    
 				nCnt++;
 			}
 			w.WriteLine("# ---------------------------------------------------------------------------------------");
