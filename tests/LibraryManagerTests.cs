@@ -9,6 +9,10 @@ using Mono.Data.Sqlite;
 using SegreChart;
 using Xunit;
 
+// The tests of both programs open forms and set process-wide state (environment, static settings):
+// they run one class at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>
@@ -146,7 +150,7 @@ namespace Tests
 		[Fact]
 		public void DropCopiesDaughtersWithTopNAndThresholdOptions()
 		{
-			Start(MasterDb(), "[Parameters]", "NumGammas=2", "EnergyThreshold=100",
+			Frm_Source src = Start(MasterDb(), "[Parameters]", "NumGammas=2", "EnergyThreshold=100",
 				"[Library_Manager]", "CopyDaughters=True", "PromptIfNoGammas=False");
 			Drop("Cs-137");
 			Drop("Na-22");	// its daughter Ne-22 is the first row of the library
@@ -156,6 +160,10 @@ namespace Tests
 			Assert.Equal(new[] { 661.657f }, cs);	// X-rays below 100 keV left out
 			Assert.Equal(2, Tgt.Tables["Gammas"].Select("ZA = 110022").Length);
 			Assert.EndsWith("*", Target.Text);
+			Answer(() => src.Close(), f => DialogResult.No);	// "exit without saving?" No keeps both open
+			Assert.StartsWith("The data library has been modified!", dialogs.Single());
+			Assert.False(Frm_Source.TargetClosed);
+			Assert.True(src.Visible);
 		}
 
 		[Fact]
@@ -216,6 +224,7 @@ namespace Tests
 			Start(db, "[Parameters]", "NumGammas=0");
 			Drop("Co-60");
 			Drop("Ba-137m");
+			Tgt.Tables["Nuclides"].Rows[1]["sType"] = "I";
 			foreach (bool byNuclide in new[] { true, false })
 			{
 				string file = Path.Combine(dir, "target" + byNuclide + ".txt");
@@ -234,6 +243,8 @@ namespace Tests
 				Assert.True((bool)g[0]["f2"] && !(bool)g[0]["f1"] && (bool)g[4]["f1"]);	// X-ray, gamma
 				DataRow ba = Tgt.Tables["Nuclides"].Select("ZA = 560437")[0];
 				Assert.Equal(153.12f, (float)ba["Halflife"], 2);
+				Assert.Equal("I", ba["sType"]);
+				Assert.True((bool)ba["f3"] && (bool)Tgt.Tables["Nuclides"].Rows[0]["f1"]);	// GenMap: fission, thermal n
 			}
 			Target.Dispose();
 			Frm_Target.TargetCommandLineArg = Path.Combine(dir, "targetTrue.txt");
@@ -327,6 +338,9 @@ namespace Tests
 			Answer(() => Call(src, "OpenSourceLibrary", other));
 			Assert.Contains("master.db", src.Text);
 			Assert.Equal(0, Frm_Source.dsSrc.Tables["Nuclides"].Rows.Count);
+			Assert.Equal(Path.Combine(dir, "master.db"), Frm_Source.recentSourceNames[0]);
+			Answer(() => Call(src, "MenuItemRecentSources_Click", new MenuItem("&1 " + Frm_Source.recentSourceNames[0]), EventArgs.Empty));
+			Assert.Equal(16, Frm_Source.dsSrc.Tables["Nuclides"].Rows.Count);
 		}
 
 		[Fact]
