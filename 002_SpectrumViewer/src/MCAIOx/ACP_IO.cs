@@ -19,8 +19,16 @@ namespace MCAIOx {
             int j = 0;
             message = String.Empty;
             try {
-                Spectrum_IO.nPrimarySpectra = 1;
-                Spectrum_IO.st_DataArray = new ST_DATA[Spectrum_IO.nPrimarySpectra];
+                // A primary read allocates the primary, background and reference slots, as the
+                // other readers do; a background or reference read fills its own slot.
+                if (spectrumType == Spectrum_IO.SpectrumType.spectrum) {
+                    Spectrum_IO.nPrimarySpectra = 1;
+                    Spectrum_IO.st_DataArray = new ST_DATA[Spectrum_IO.nPrimarySpectra + 2];
+                    Spectrum_IO.st_DataArray[Spectrum_IO.BackgroundSpectrumIndex] = new ST_DATA();
+                    Spectrum_IO.st_DataArray[Spectrum_IO.ReferenceSpectrumIndex] = new ST_DATA();
+                } else {
+                    j = (spectrumType == Spectrum_IO.SpectrumType.background) ? Spectrum_IO.BackgroundSpectrumIndex : Spectrum_IO.ReferenceSpectrumIndex;
+                }
                 Spectrum_IO.st_DataArray[j] = new ST_DATA();
                 using (StreamReader fileReader = new StreamReader(fileName)) {
                     while (!fileReader.EndOfStream) {

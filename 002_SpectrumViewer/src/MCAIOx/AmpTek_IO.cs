@@ -46,7 +46,7 @@ namespace MCAIOx {
                             if (parsedStr.Length >= 3) {
                                 // A description line with fewer than three fields leaves the
                                 // sample title unchanged.
-                                Spectrum_IO.st_DataArray[j].szSampleTitle = parsedStr[2];
+                                Spectrum_IO.st_DataArray[j].szSampleTitle = string.Join(" ", parsedStr, 2, parsedStr.Length - 2);
                             }
                         } else if (parsedStr[0] == "LIVE_TIME") {
                             // Field 1 is taken to be the separator token between the key and its
@@ -152,7 +152,7 @@ namespace MCAIOx {
                     fileWriter.WriteLine("START_TIME - " + Spectrum_IO.DateToString(st_Data.stAcqStartTime));
                     fileWriter.WriteLine("SERIAL_NUMBER - 1234");
                     //write calibration
-                    fileWriter.WriteLine("<< CALIBRATION >>");
+                    fileWriter.WriteLine("<<CALIBRATION>>");
                     fileWriter.WriteLine("LABEL - Channel");
                     StandardEnergies a = new StandardEnergies();
                     // Calibration points are written for each standard energy up to the top of the

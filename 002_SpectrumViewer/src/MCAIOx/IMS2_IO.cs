@@ -71,22 +71,18 @@ namespace MCAIOx
 
                             if (szWords[0] == "STOP") { done = true; break; }  // Did we hit the end of the spectrum ?
 
-                            if (szWords[0] == "BEGIN IMS2.0")
+                            if (str_S == "BEGIN IMS2.0")
                             {
                                 // The next three lines are taken as message type, message ID and
-                                // data type, keeping the second word of each. A line with fewer
-                                // than two words throws and aborts the whole read.
+                                // data type, each whole line kept as Write writes it back.
                                 str_S = srFile.ReadLine();
-                                szWords = str_S.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                                Spectrum_IO.st_DataArray[spectrumIndex].IMS2MessageType = szWords[1];
+                                Spectrum_IO.st_DataArray[spectrumIndex].IMS2MessageType = str_S;
 
                                 str_S = srFile.ReadLine();
-                                szWords = str_S.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                                Spectrum_IO.st_DataArray[spectrumIndex].IMS2MessageID = szWords[1];
+                                Spectrum_IO.st_DataArray[spectrumIndex].IMS2MessageID = str_S;
 
                                 str_S = srFile.ReadLine();
-                                szWords = str_S.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                                Spectrum_IO.st_DataArray[spectrumIndex].IMS2DataType = szWords[1];
+                                Spectrum_IO.st_DataArray[spectrumIndex].IMS2DataType = str_S;
 
                                 // The re-parsed data-type line matches no keyword, so it falls
                                 // through to the final break.
@@ -329,7 +325,7 @@ namespace MCAIOx
                                 int nLines = 0;
 
                                 Spectrum_IO.st_DataArray[spectrumIndex].nEffprs = 0;
-                                str_S = srFile.ReadLine();
+                                str_S = srFile.ReadLine().ToUpper();  // may already be the next section (no pairs)
 
                                 while (!str_S.StartsWith("#"))
                                 {
