@@ -9,7 +9,6 @@ using Xunit;
 
 // The analysis keeps its state in statics (Zagauss, Ancalc.Peaks, AnalysisOptions) that the main
 // window's INI.Read also sets, so test classes must not run side by side.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
