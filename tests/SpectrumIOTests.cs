@@ -8,7 +8,7 @@ namespace Tests
     /// <summary>
     /// Spectrum files through MCAIOx.Spectrum_IO as the viewer's Open, Save As and Convert use it.
     /// </summary>
-    [Collection("Spectrum_IO")]
+    [Collection("SpectrumViewer")]  // shares the Spectrum_IO statics with the viewer tests
     public class SpectrumIOTests
     {
         static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "siotests" + Guid.NewGuid().ToString("N"))).FullName;
