@@ -58,7 +58,8 @@ namespace SpectrumViewer
                 double fwhm = peak.FWch * Frm_SpectrumViewer.primaryData.fEGain;
                 List1.Items.Add(peak.energy.ToString("0.00").PadLeft(9) + ", " + fwhm.ToString("0.000").PadLeft(8));
             }
-            lbl_Equation.Text = "FWHM = C0 + C1*Sqrt(E) + C2*E" + Environment.NewLine + "Now: " +
+            lbl_Equation.Text = "FWHM = C0 + C1*Sqrt(E) + C2*E" + Environment.NewLine + "Now (type " +
+                Frm_SpectrumViewer.primaryData.lFWtype.ToString() + "): " +
                 Frm_SpectrumViewer.primaryData.fFWZero.ToString("0.000") + ", " +
                 Frm_SpectrumViewer.primaryData.fFWSlope.ToString("0.0000") + ", " +
                 Frm_SpectrumViewer.primaryData.fFWQuad.ToString("0.00E0");

@@ -222,6 +222,7 @@ namespace SpectrumViewer
             this.labelHeader.Name = "labelHeader";
             this.labelHeader.Size = new System.Drawing.Size(560, 16);
             this.labelHeader.Text = "Peak   Start     End  Channel    Energy    FWHM    Net Area";
+            this.labelHeader.Padding = new System.Windows.Forms.Padding(2, 0, 0, 0);
             // 
             // listBoxPeaks
             // 
