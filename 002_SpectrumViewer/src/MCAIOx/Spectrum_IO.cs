@@ -132,57 +132,12 @@ namespace MCAIOx
         }
 
         /// <summary>
-        /// Commas and tabs are treated as spaces and runs of spaces collapse, so the tokens contain
-        /// no empty strings. The result is padded with nulls up to minArraySize.
+        /// The splitter of SpecAnal: commas and tabs are treated as spaces and runs of spaces
+        /// collapse; the result is padded with nulls up to minArraySize.
         /// </summary>
         public static string[] ParseDelimitedString(string delString, int minArraySize, bool isCommaDelimited)
         {
-            delString = delString.Trim();
-
-            string[] delArr;
-
-            if (!isCommaDelimited)
-            {
-                // Process spaces (or tabs) delimited (chars:32, 9) string...
-                delString = delString.Replace(',', ' ');
-                delString = delString.Replace('\t', ' ');
-
-                delArr = delString.Split(' ');
-
-                int lchar = 0;
-                for (int ichar = 0; ichar < delArr.Length; ichar++)
-                {
-                    delArr[ichar] = delArr[ichar].Trim();
-                    if (delArr[ichar] != "") delArr[lchar++] = delArr[ichar];
-                }
-
-                string[] delArr2;
-                if (lchar < minArraySize)
-                    delArr2 = new string[minArraySize];
-                else
-                    delArr2 = new string[lchar];
-
-                Array.Copy(delArr, delArr2, lchar);
-
-                return delArr2;
-            }
-            else
-            {
-                // Process comma delimit (char:44) string...
-                delArr = delString.Split(',');
-
-                for (int ichar = 0; ichar < delArr.Length; ichar++) delArr[ichar] = delArr[ichar].Trim();
-
-                if (delArr.Length < minArraySize)
-                {
-                    string[] delArr2 = new string[minArraySize];
-                    Array.Copy(delArr, delArr2, delArr.Length);
-
-                    return delArr2;
-                }
-
-                return delArr;
-            }
+            return SpectrumViewer.SpecAnal.ParseDelimitedString(delString, minArraySize, isCommaDelimited);
         }
 
         /// <summary>
