@@ -95,6 +95,16 @@ namespace Tests
         }
 
         [Fact]
+        public void UndatedSpectrumConvertedToPhdOpensAgain()
+        {
+            ST_DATA s = MakeSpectrum(1f);
+            s.stAcqStartTime = new C_Time(); s.stSampleStartTime = new C_Time(); s.stSampleStopTime = new C_Time(); s.stEffCalTime = new C_Time();
+            string f = Write("undated.phd", s);
+            Assert.Equal("", Spectrum_IO.ReadSpectrum(f, Spectrum_IO.SpectrumType.spectrum));
+            Assert.Equal(s.specData, Spectrum_IO.st_DataArray[0].specData);
+        }
+
+        [Fact]
         public void PolyfitRecoversAKnownPolynomial()
         {
             // FWHM = 1 + 0.1*Sqrt(E) + 0.001*E, as FWHMCalibration fits it.

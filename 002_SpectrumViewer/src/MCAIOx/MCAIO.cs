@@ -99,6 +99,7 @@ namespace MCAIOx
 
         public string ToIMSDateString()
         {
+            Year = (Year == 0) ? 1 : Year;
             Day = (Day == 0) ? 1 : Day;
             Month = (Month == 0) ? 1 : Month;
             return Year.ToString("0000") + "/" + Month.ToString("00") + "/" + Day.ToString("00"); ;
