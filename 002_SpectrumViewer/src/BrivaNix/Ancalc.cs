@@ -18,10 +18,6 @@ namespace BrivaNix
         /// </summary>
         internal const int MAX_PEAKS = 421;
 
-        /// <summary>
-        /// Report lines longer than this are folded by StringFolder.
-        /// </summary>
-        const int FOLD_WIDTH = 95;
 
         /// <summary>
         /// Parallel arrays indexed from 1 to nPeaks. Zagauss fills them in shifted channels
@@ -66,31 +62,11 @@ namespace BrivaNix
         }
 
         /// <summary>
-        /// Folds each line of s that is longer than FOLD_WIDTH, breaking after a blank or a path
-        /// separator where there is one, and indents the continuation lines.
+        /// Folds a long report line after a path separator: the Library Manager's StringFolder.
         /// </summary>
         internal static string StringFolder(string s)
         {
-            if (s == null) return string.Empty;
-            StringBuilder sb = new StringBuilder();
-            string[] lines = s.Replace("\r\n", "\n").Split('\n');
-            for (int l = 0; l < lines.Length; l++)
-            {
-                string line = lines[l];
-                string indent = string.Empty;
-                while (indent.Length + line.Length > FOLD_WIDTH)
-                {
-                    int room = FOLD_WIDTH - indent.Length;
-                    int cut = line.LastIndexOfAny(new char[] { ' ', '\\', '/' }, room - 1) + 1;
-                    if (cut < room / 2) cut = room;
-                    sb.Append(indent + line.Substring(0, cut).TrimEnd() + newLine);
-                    line = line.Substring(cut);
-                    indent = "     ";
-                }
-                sb.Append(indent + line);
-                if (l < lines.Length - 1) sb.Append(newLine);
-            }
-            return sb.ToString();
+            return Library_Manager.ASCII_IO.StringFolder(s);
         }
 
         #region Nuclide identification
