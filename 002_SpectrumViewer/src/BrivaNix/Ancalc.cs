@@ -18,7 +18,6 @@ namespace BrivaNix
         /// </summary>
         internal const int MAX_PEAKS = 421;
 
-
         /// <summary>
         /// Parallel arrays indexed from 1 to nPeaks. Zagauss fills them in shifted channels
         /// (channel + DATA_SHIFT); the peak report shifts them back; RunAncalc leaves Pos, pks and
