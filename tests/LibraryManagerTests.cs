@@ -200,13 +200,17 @@ namespace Tests
 			Assert.StartsWith("1173.23", Items(Target, "listBox2")[0].Trim());
 
 			Get<ListBox>(Target, "listBox2").SelectedIndex = 0;
-			Answer(() => Click(Target, "MenuItemEditGamma_Click"), f =>
+			Target.Text = Target.Text.TrimEnd('*');
+			Answer(() => Click(Target, "MenuItemEditGamma_Click"), f =>	// Accept keeps an edit open: Cancel leaves
 			{
 				Get<TextBox>(f, "txt_Branch").Text = "0.5";
 				Click(f, "Cmd_Accept_Click");
-				return DialogResult.OK;
+				Click(f, "Cmd_Cancel_Click");
+				return DialogResult.Cancel;
 			});
 			Assert.Equal(0.5f, (float)Tgt.Tables["Gammas"].Select("Energy < 1200")[0]["BranchingRatio"]);
+			Assert.Contains("0.50000", Items(Target, "listBox2")[0]);
+			Assert.EndsWith("*", Target.Text);
 
 			Get<ListBox>(Target, "listBox2").SelectedIndex = 0;
 			Answer(() => Click(Target, "MenuItemDeleteGamma_Click"), f => DialogResult.Yes);

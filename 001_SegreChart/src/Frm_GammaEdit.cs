@@ -274,7 +274,6 @@ namespace SegreChart
 
 		private void Cmd_Cancel_Click(object sender, EventArgs e)
 		{
-			NewData = false;
 			Close();
 		}
 
