@@ -120,6 +120,39 @@ namespace Tests
         }
 
         [Fact]
+        public void SpectrumAnalysis_EnergyZeroAtOrBelowZero_FindsTheSamePeaks()
+        {
+            // 4096 channels at 0.498 keV, four peaks of the default germanium width: channel 0
+            // (1 keV for a non-positive energy) is wider than the channels after it.
+            string file = Setup();
+            AnalysisOptions.INIfwZero = 0.6484f; AnalysisOptions.INIfwSlope = 0.01268f; AnalysisOptions.INIfwQuad = 0.000724f;
+            AnalysisOptions.INInonLinearMultipletFits = AnalysisOptions.INIconvoluteRawData = true;   // INI defaults
+            var rnd = new Random(5);
+            double[] counts = new double[4096];
+            for (int i = 0; i < 4096; i++)
+            {
+                double mu = 100;
+                foreach (double e in new[] { 150, 350, 661.66, 1332.49 })
+                    mu += 10000 * G(i, e / 0.498, Zagauss.FwHm(e) / 0.498 / 2.3548);
+                counts[i] = Math.Max(0, Math.Round(mu + Math.Sqrt(mu) * Math.Sqrt(-2 * Math.Log(1 - rnd.NextDouble())) * Math.Cos(2 * Math.PI * rnd.NextDouble())));
+            }
+            var found = new System.Collections.Generic.List<int>();
+            foreach (string zero in new[] { "0.1", "0", "-0.1" })
+            {
+                File.WriteAllLines(file, new[] { "4096 1000 1000 " + zero + " 0.498 0 synthetic" }.Concat(counts.Select(c => c.ToString())));
+                OnSta(() =>
+                {
+                    MCAIOx.Spectrum_IO.ReadSpectrum(file, MCAIOx.Spectrum_IO.SpectrumType.spectrum);
+                    using (var output = new Output { Tag = "synthetic" }) { output.Show(); Application.DoEvents(); }
+                    found.Add(Ancalc.Peaks.nPeaks);
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                });
+            }
+            Assert.InRange(found[0], 4, 6);
+            Assert.Equal(new[] { found[0], found[0] }, found.Skip(1));
+        }
+
+        [Fact]
         public void LMDriver_FitsGaussianOnLinearBackground_RejectsTooFewPoints()
         {
             int m = 41;

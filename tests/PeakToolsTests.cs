@@ -116,6 +116,20 @@ namespace Tests
         }
 
         [Fact]
+        public void PeakScan_FindingNoPeaks_SaysWhy()
+        {
+            string title = null;
+            OnUi(f =>
+            {
+                Frm_SpectrumViewer.PeakScanSigma = 5000;
+                try { Assert.Equal(-1, Call(Open(f, Lines), "peakScan")); }
+                finally { Frm_SpectrumViewer.PeakScanSigma = 5; }
+                Assert.Contains("No peaks", Get<string>(f, "message"));
+            }, d => title = d.Text);
+            Assert.Equal("PeakScan-F-", title);
+        }
+
+        [Fact]
         public void EnergyCalibration_FromThreeKnownPeaks_IsQuadratic()
         {
             OnUi(f =>
@@ -239,6 +253,7 @@ namespace Tests
                 Peak fit = frm_PeakInformation.peaks[0];
                 Assert.NotSame(cs, fit);
                 Assert.InRange(fit.channel, 441.1 - 0.3, 441.1 + 0.3);
+                Assert.InRange(fit.fractionalError, cs.fractionalError / 2, cs.fractionalError * 2);
                 Assert.Contains("Cs-137", fit.NuclideID);
             }, d =>
             {
@@ -307,6 +322,7 @@ namespace Tests
             {
                 var about = new frm_AboutBox();
                 about.Show();
+                Assert.Matches(@"^Version [0-9.]+$", Get<Label>(about, "labelVersion").Text);
                 Press(about, "buttonAcknowledgements");
                 about.Close();
             }, d => ack = Get<TextBox>(d, "textBoxDescription").Text);

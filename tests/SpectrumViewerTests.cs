@@ -12,8 +12,9 @@ namespace Tests
 {
     /// <summary>
     /// SpectrumViewer's main window as Main builds it, with its settings folder in a temp dir.
-    /// Each test runs on its own STA thread; a timer answers InputBoxes from Answers and closes any
-    /// other dialog, so the handlers run as from the menus.
+    /// Each test runs on its own STA thread; a timer answers InputBoxes (null: Cancel) and file
+    /// dialogs (a file name) from Answers and closes any other dialog, so the handlers run as from
+    /// the menus.
     /// </summary>
     [Collection("SpectrumViewer")]
     public class SpectrumViewerTests
@@ -70,10 +71,21 @@ namespace Tests
                 {
                     foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
                     {
+                        Button open = d.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
                         if (d is InputBox && Answers.Count > 0)
                         {
-                            Get<TextBox>(d, "textBoxInput").Text = Answers.Dequeue();
-                            Get<Button>(d, "buttonOK").PerformClick();
+                            string answer = Answers.Dequeue();
+                            if (answer == null) Get<Button>(d, "buttonCancel").PerformClick();
+                            else
+                            {
+                                Get<TextBox>(d, "textBoxInput").Text = answer;
+                                Get<Button>(d, "buttonOK").PerformClick();
+                            }
+                        }
+                        else if (open != null && Answers.Count > 0)
+                        {
+                            d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Answers.Dequeue();
+                            open.PerformClick();
                         }
                         else { Closed.Add(d.Text); d.Close(); }
                     }
@@ -152,6 +164,10 @@ namespace Tests
                 net = Get<float[]>(f, "primaryNetdata");
                 Assert.Equal(100 - 0.5f * 100, net[20]);
                 Assert.Equal(100 - 0.5f * 150, net[31]);
+                Click(f, "menuItemSubtractBackgroundSpectrum_Click");
+                Answers.Enqueue(null);
+                Click(f, "menuItemSubtractBackgroundSpectrum_Click");
+                Assert.False(Get<MenuItem>(f, "menuItemSubtractBackgroundSpectrum").Checked);
                 Click(f, "menuItemChannel_Click");
             });
         }
@@ -167,6 +183,36 @@ namespace Tests
                 Click(f, "menuItemCopyPrimaryToReference_Click");
                 Assert.Equal(43f, Frm_SpectrumViewer.backgroundData.specData[42]);
                 Assert.Equal(43f, Frm_SpectrumViewer.referenceData.specData[42]);
+            });
+        }
+
+        [Fact]
+        public void SpectrumComponent_AddsTheScaledFile_CancelAddsNothing()
+        {
+            string p = WriteSpectrum("sc", 100, 0, 1, i => 100);
+            string c = WriteSpectrum("sc2", 100, 0, 1, i => i);
+            OnUi(f =>
+            {
+                Open(f, p, MCAIOx.Spectrum_IO.SpectrumType.spectrum);
+                foreach (string a in new[] { c, "2" }) Answers.Enqueue(a);
+                Click(f, "menuItemSpectrumComponent_Click");
+                Assert.Equal(100f + 2 * 40, Frm_SpectrumViewer.primaryData.specData[40]);
+                foreach (string a in new[] { c, null }) Answers.Enqueue(a);
+                Click(f, "menuItemSpectrumComponent_Click");
+                Assert.Equal(100f + 2 * 40, Frm_SpectrumViewer.primaryData.specData[40]);
+                Assert.Empty(Closed);
+            });
+        }
+
+        [Fact]
+        public void Registration_WithoutRegistrationFile_IsRefusedAndTheProgramRuns()
+        {
+            OnUi(f =>
+            {
+                Answers.Enqueue("1.5");
+                Click(f, "RegistrationToolStripMenuItem_Click");
+                Assert.Equal(new[] { "Software Registration" }, Closed);
+                Assert.True(Frm_SpectrumViewer.EvaluationVersion);
             });
         }
 
@@ -230,6 +276,12 @@ namespace Tests
                 d = Frm_SpectrumViewer.primaryData;
                 Assert.Equal((1332.49f - 1173.23f) / 159f, d.fEGain, 4);
                 Assert.Equal(1173.23f, d.fEZero + 1163 * d.fEGain, 2);
+                // One click on either bar starts from the fitted values.
+                float zero = d.fEZero, gain = d.fEGain;
+                Call(f, "hScrollBarGain_Scroll", null, new ScrollEventArgs(ScrollEventType.SmallIncrement, Get<HScrollBar>(f, "hScrollBarGain").Value + 1));
+                Assert.Equal(gain * 1.001f, d.fEGain, 5);
+                Call(f, "hScrollBarZero_Scroll", null, new ScrollEventArgs(ScrollEventType.SmallIncrement, Get<HScrollBar>(f, "hScrollBarZero").Value + 1));
+                Assert.InRange(d.fEZero, zero, zero + 0.2f);
             });
         }
 
@@ -313,14 +365,21 @@ namespace Tests
                 Assert.Equal(Math.E, Get<double>(f, "globalMaxMultiplier"), 5);
                 Call(f, "vScrollBarOffset_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbTrack, 100));
                 Assert.Equal(1 / Math.E, Get<double>(f, "referenceOffsetMultiplier"), 5);
-                // No printer here: the page handler draws the plot onto a bitmap page.
+                // No printer here: the page handler draws the plot onto a bitmap page. Show Lines
+                // adds the calibration lines (59.54 keV, opaque green, and faint window bounds).
+                var combo = Get<ComboBox>(f, "comboBoxCalibrationSources");
+                combo.SelectedIndex = combo.Items.IndexOf("Am-241, Cs-137");
+                Click(f, "buttonShowCalibrationLines_Click");
                 using (var page = new System.Drawing.Bitmap(400, 300))
                 using (var g = System.Drawing.Graphics.FromImage(page))
                 {
                     var r = new System.Drawing.Rectangle(0, 0, 400, 300);
                     Call(f, "pd_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, r, r, null));
                     Assert.Equal(frm_ColorPicker.PlotBackgroundColor.ToArgb(), page.GetPixel(200, 150).ToArgb());
+                    int green = System.Drawing.Color.Lime.ToArgb();
+                    Assert.True(Enumerable.Range(0, 400 * 300).Count(i => page.GetPixel(i % 400, i / 400).ToArgb() == green) > 100);
                 }
+                Click(f, "buttonShowCalibrationLines_Click");
                 Click(f, "menuItemWhatsNew_Click");
                 Click(f, "menuItemSpectrumParameters_Click");
                 Click(f, "menuItemGraphColors_Click");

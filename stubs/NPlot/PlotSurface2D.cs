@@ -1,9 +1,10 @@
 // Stand-in for NPlot, the outside plotting library that no registry serves, written from this
 // project's callers only (002_SpectrumViewer/src). The control keeps the plots, axes, legend and
 // interactions it is handed and paints each LinePlot and PointPlot as a plain polyline inside its
-// axes' world range (taken from the data where an axis sets none). No ticks, axis text, title or
-// legend are drawn, and the interactions are kept without any mouse handling. Of the right-click
-// menu only Print works.
+// axes' world range (taken from the data where an axis sets none), and each VerticalLine as a
+// straight line up from the bottom of the plot area. No ticks, axis text, title or legend are
+// drawn, and the interactions are kept without any mouse handling. Of the right-click menu only
+// Print works.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -136,8 +137,14 @@ namespace NPlot.Windows
 			using (PrintDialog dialog = new PrintDialog()) {
 				doc.PrintPage += delegate(object sender, System.Drawing.Printing.PrintPageEventArgs e) { Draw(e.Graphics, e.MarginBounds); };
 				dialog.Document = doc;
-				if (dialog.ShowDialog() == DialogResult.OK)
-					doc.Print();
+				if (dialog.ShowDialog() == DialogResult.OK) {
+					try {
+						doc.Print();
+					}
+					catch (Exception err) {
+						MessageBox.Show(err.Message, "Plot:Print-W- Problem printing.");
+					}
+				}
 			}
 		}
 
@@ -199,7 +206,7 @@ namespace NPlot.Windows
 			Draw(e.Graphics, ClientRectangle);
 		}
 
-		/// <summary>Paints the plot area and each line and point plot as a polyline into bounds.</summary>
+		/// <summary>Paints the plot area, each line and point plot as a polyline and each vertical line into bounds.</summary>
 		public void Draw(Graphics g, Rectangle bounds)
 		{
 			using (Brush back = new SolidBrush(BackColor)) g.FillRectangle(back, bounds);
@@ -212,11 +219,20 @@ namespace NPlot.Windows
 			g.SmoothingMode = SmoothingMode;
 			g.SetClip(area);
 			foreach (Entry e in drawables) {
+				NPlot.Axis xa = XAxis(e.X), ya = YAxis(e.Y);
+				double x0, x1, y0, y1;
+				NPlot.VerticalLine line = e.Drawable as NPlot.VerticalLine;
+				if (line != null) {
+					// Its LengthScale is the part of the plot area's height it covers.
+					Range(xa, true, (int)e.X, out x0, out x1);
+					double lx = area.Left + (Scale(xa, line.AbscissaValue) - x0) / (x1 - x0) * area.Width;
+					if (lx >= area.Left && lx <= area.Right)
+						g.DrawLine(line.Pen, (float)lx, area.Bottom, (float)lx, area.Bottom - line.LengthScale * area.Height);
+					continue;
+				}
 				double[] x, y;
 				Pen pen;
 				if (!Data(e.Drawable, out x, out y, out pen)) continue;
-				NPlot.Axis xa = XAxis(e.X), ya = YAxis(e.Y);
-				double x0, x1, y0, y1;
 				Range(xa, true, (int)e.X, out x0, out x1);
 				Range(ya, false, (int)e.Y, out y0, out y1);
 				List<PointF> points = new List<PointF>();

@@ -1,7 +1,8 @@
 // Stand-in for NPlot, the outside plotting library that no registry serves, written from this
 // project's callers only (002_SpectrumViewer/src). It keeps what the code hands it; the Windows
-// PlotSurface2D paints each LinePlot and PointPlot as a plain polyline inside its axes' world range.
-// Grids, legends, marker lines and arrows are kept but not drawn; there are no ticks or axis text.
+// PlotSurface2D paints each LinePlot and PointPlot as a plain polyline inside its axes' world range,
+// and each VerticalLine. Grids, legends and arrows are kept but not drawn; there are no ticks or
+// axis text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -146,7 +147,7 @@ namespace NPlot
 		}
 	}
 
-	/// <summary>A vertical marker line at one abscissa value (kept, not drawn).</summary>
+	/// <summary>A vertical marker line at one abscissa value.</summary>
 	public class VerticalLine : IDrawable
 	{
 		internal double AbscissaValue;

@@ -460,7 +460,7 @@ namespace BrivaNix
                     }
                 }
                 double sumY = 0.0, sumY2 = 0.0;
-                for (int j = 0; j < v; j++)
+                for (int j = 0; j < oldV; j++)
                 {
                     sumY += yData[i + j - s] * conv[j];
                     // For Poisson data the variance of the weighted sum is sum(y * w^2), so sumY /

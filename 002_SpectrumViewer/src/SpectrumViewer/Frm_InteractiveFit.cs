@@ -1512,7 +1512,7 @@ namespace SpectrumViewer
 					p.netCounts = netCounts;
 
 					// fractional uncertainty based on background counts is sqrt(sum-bkgnd counts)/netCounts, limited to 1
-					double sumBkgd = grossCounts + (nchan-(nBkgChannels-1)*2) / (nBkgChannels*2.0)*cont;
+					double sumBkgd = grossCounts + (range-(nBkgChannels-1)*2) / (nBkgChannels*2.0)*cont;
 					double fc = (float) Math.Min(Math.Sqrt(sumBkgd) / netCounts, 1.0);
 					p.fractionalError = fc;
 

@@ -131,7 +131,6 @@ namespace SpectrumViewer {
       if (menuItemSubtractBackgroundSpectrum.Checked)
         menuItemSubtractBackgroundSpectrum.Checked = false;
       else {
-        menuItemSubtractBackgroundSpectrum.Checked = true;
         primaryNetdata = new float[primaryData.nChannels];
         // The default scale is the live-time ratio. For example, a 600 s primary against a 3000 s
         // background gives 0.2.
@@ -154,6 +153,7 @@ namespace SpectrumViewer {
             }
           } else return;
         }
+        menuItemSubtractBackgroundSpectrum.Checked = true;
         // The last primary channel is never filled and stays zero.
         for (int k = 0; k < primaryData.nChannels - 1; k++) {
           double net, scaled;

@@ -146,10 +146,12 @@ namespace SpectrumViewer
 
 			updateEnergyCalibrationDisplay();
 
-			// The scroll bars are reset to neutral, so a later scroll starts from the fitted
-			// values instead of snapping back to the old ones.
-			hScrollBarZero.Value = 0;
-			hScrollBarGain.Value = (hScrollBarGain.Maximum - hScrollBarGain.Minimum) / 2;
+			// The scroll bars are set to stand for the fitted zero (tenths of keV, clamped to the
+			// bar) and gain (1000 times the new initialGain), so a later scroll starts from the
+			// fitted values instead of snapping back to the old ones.
+			hScrollBarZero.Value = Math.Max(Math.Min((int)(primaryData.fEZero * 10), hScrollBarZero.Maximum), hScrollBarZero.Minimum);
+			initialGain = primaryData.fEGain;
+			hScrollBarGain.Value = 1000;
 			Plot_Spectrum();
 		}
 		// ================================================================

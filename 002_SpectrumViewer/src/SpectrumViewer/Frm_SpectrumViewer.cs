@@ -506,15 +506,20 @@ namespace SpectrumViewer
                 }
                 MCAIOx.ST_DATA primarySpec = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.PrimarySpectrumIndex];
                 // The suggested scale is the live-time ratio of the new file to the current one.
-                // For example, 600 s / 300 s gives 2. The user can replace it. An empty answer
-                // keeps the ratio, and text that does not parse throws, which the catch below
-                // handles.
+                // For example, 600 s / 300 s gives 2. The user can replace it. Cancel leaves the
+                // primary unchanged, an empty answer keeps the ratio, and text that does not parse
+                // throws, which the catch below handles.
                 float normalization = primarySpec.fLiveTime / oldPrimaryData.fLiveTime;
                 InputBoxResult.Normalize = true;
                 InputBox iBox = new InputBox("", "Select Normalization Factor and Mode", normalization.ToString());
                 ScreenUtils.SetScreen(iBox);
                 iBox.ShowDialog();
                 iBox.Dispose();
+                if (InputBoxResult.ReturnCode == DialogResult.Cancel)
+                {
+                    Cursor = Cursors.Default;
+                    return;
+                }
 
                 float myNormalization = InputBoxResult.Text == "" ? normalization : float.Parse(InputBoxResult.Text);
 

@@ -89,9 +89,16 @@ namespace SpectrumViewer
       // 2) Set dialog size and location explicitly
       ScreenUtils.SetScreen( M );
       M.ShowDialog();
-      // On cancel RC stays 0. Text that is not numeric makes Convert.ToInt32 throw.
-      if (InputBoxResult.ReturnCode == DialogResult.OK) RC = Convert.ToInt32(InputBoxResult.Text);
+      // On cancel RC stays 0. Text that is not a whole number is refused below as an incorrect code.
+      int code = 0;
+      bool numeric = InputBoxResult.ReturnCode != DialogResult.OK || int.TryParse(InputBoxResult.Text, out code);
+      RC = code;
       M.Dispose();
+      if (!File.Exists(RegistrationPath))
+      {
+        MessageBox.Show("The registration file " + RegistrationPath + " was not found.", "Software Registration", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        return;
+      }
  
       string[] regFile = File.ReadAllLines(RegistrationPath);
       string reversed = StrUtils.Inverse(regFile[5]);
@@ -100,7 +107,7 @@ namespace SpectrumViewer
       // The entered code is accepted only when the CRC-32 of its decimal text matches the value
       // stored on line 6 of the registration file.
       Registration = (uint)((CRC32.CRC32String(RC.ToString()) == CRC) ? CRC : 0);
-      if (Registration == CRC)
+      if (numeric && Registration == CRC)
       { //You get to unlock the software!
         EvaluationVersion = false;
         this.Text = Application.ProductName;
@@ -387,6 +394,7 @@ namespace SpectrumViewer
       }
       else
       {
+        message = "No peaks found with Peak Scan Sigma " + PeakScanSigma.ToString("0.0") + ".";
         System.Windows.Forms.MessageBox.Show(message, "PeakScan-F-");
         return -1;
       }
