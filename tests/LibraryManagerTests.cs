@@ -187,7 +187,8 @@ namespace Tests
 			DataRow co = Tgt.Tables["Nuclides"].Rows[0];
 			Assert.Equal(5.27f, (float)co["Halflife"]);
 			Assert.Equal(5, (int)co["HalflifeUnits"]);
-			foreach (string line in new[] { "1332.49 0.9998", "1173.23 0.9985" })
+			Answer(() => Click(Target, "MenuItemAddGamma_Click"), f => { Click(f, "Cmd_Cancel_Click"); return DialogResult.Cancel; });
+			foreach (string line in new[] { "1332.49 0.9998", "1173.228 0.9985" })
 				Answer(() => Click(Target, "MenuItemAddGamma_Click"), f =>
 				{
 					Get<TextBox>(f, "txt_Energy").Text = line.Split(' ')[0];
@@ -209,6 +210,7 @@ namespace Tests
 				return DialogResult.Cancel;
 			});
 			Assert.Equal(0.5f, (float)Tgt.Tables["Gammas"].Select("Energy < 1200")[0]["BranchingRatio"]);
+			Assert.Equal(1173.228f, (float)Tgt.Tables["Gammas"].Select("Energy < 1200")[0]["Energy"]);
 			Assert.Contains("0.50000", Items(Target, "listBox2")[0]);
 			Assert.EndsWith("*", Target.Text);
 

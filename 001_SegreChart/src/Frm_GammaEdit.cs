@@ -372,6 +372,8 @@ namespace SegreChart
 			//
 			//  Close down
 			//
+			if (Instance_Mode == "ADD" && !NewData)
+				TargetDV[TargetDV.Count - 1].CancelEdit();	// drop the unfilled new row
 			TargetDV.AllowEdit = false;			// rest before closing
 			TargetDV.AllowNew = false;			// rest before closing
 		}
@@ -381,16 +383,13 @@ namespace SegreChart
 			int		nrow = Index;
 			string	strtext = "";
 
-			// Energy is shown with two decimals, right-aligned in eight characters, e.g. 661.657
-			// becomes "  661.66 ".
-			txt_Energy.Text = Convert.ToDouble(TargetDV[nrow]["Energy"]).ToString("0.00").PadLeft(8) + " ";
+			// Energy is shown at full precision, right-aligned in eight characters, e.g. 661.657
+			// becomes " 661.657 ".
+			txt_Energy.Text = Convert.ToSingle(TargetDV[nrow]["Energy"]).ToString("R").PadLeft(8) + " ";
 
-			// Ratios under 1E-06 would read as 0.00000 in fixed form, so they switch to exponent
-			// form, e.g. 2.5E-07.
-			if (Convert.ToSingle(TargetDV[nrow]["BranchingRatio"]) < 1.0E-06)
-				strtext = strtext + " " + Convert.ToSingle(TargetDV[nrow]["BranchingRatio"]).ToString("  0.0E+00") + " ";
-			else
-				strtext = strtext + " " + Convert.ToSingle(TargetDV[nrow]["BranchingRatio"]).ToString("0.00000").PadLeft(9) + " ";
+			// Ratios are shown at full precision; very small ones appear in exponent form,
+			// e.g. 2.5E-07.
+			strtext = strtext + " " + Convert.ToSingle(TargetDV[nrow]["BranchingRatio"]).ToString("R").PadLeft(9) + " ";
 			txt_Branch.Text = strtext;
 			txt_Reference.Text = Convert.ToString(TargetDV[nrow]["Reference"]);
 
