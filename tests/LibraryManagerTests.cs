@@ -343,7 +343,7 @@ namespace Tests
 			db.CloseConnection(true);
 			Answer(() => Call(src, "OpenSourceLibrary", other));
 			Assert.Contains("master.db", src.Text);
-			Assert.Equal(0, Frm_Source.dsSrc.Tables["Nuclides"].Rows.Count);
+			Assert.Equal(16, Frm_Source.dsSrc.Tables["Nuclides"].Rows.Count);
 			Assert.Equal(Path.Combine(dir, "master.db"), Frm_Source.recentSourceNames[0]);
 			Answer(() => Call(src, "MenuItemRecentSources_Click", new MenuItem("&1 " + Frm_Source.recentSourceNames[0]), EventArgs.Empty));
 			Assert.Equal(16, Frm_Source.dsSrc.Tables["Nuclides"].Rows.Count);

@@ -1203,12 +1203,13 @@ namespace SegreChart
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                // dsSrc is replaced before loading starts. A failed load therefore leaves an empty
-                // set behind, not the previous library.
-                dsSrc = Database.MakeNewTargetDataSet();
+                // dsSrc is replaced only after a successful load. A failed load therefore keeps
+                // the previous library.
+                DataSet dsNew = Database.MakeNewTargetDataSet();
 
-                if (LoadSourceDataSet(fileName, dsSrc))
+                if (LoadSourceDataSet(fileName, dsNew))
                 {
+                    dsSrc = dsNew;
                     Gbl.LoadNuclideDataArray(fileName);
 
                     LoadNuclidesList();
@@ -1245,7 +1246,7 @@ namespace SegreChart
             success = false;
             DataSet dsLoad = new DataSet();
             // Only a master library is loaded. Any other library leaves success false, so the
-            // caller keeps the empty set and does not refresh the lists.
+            // caller keeps the previous set and does not refresh the lists.
             IsMaster = db.IsMaster();
 
             if (IsMaster)
@@ -2036,12 +2037,14 @@ namespace SegreChart
 				while (IsomerPtr != (int)(-1))
 				{
                     iZA1 = Gbl.NucData[IsomerPtr].iZA;
-					// Z and A are recomputed from each entry visited, so after the loop they hold
-					// the last entry in the chain. Example: 260560 gives Z 26 and A 560.
-					Z_Input = iZA1 / 10000;
-					A_Input = iZA1 - Z_Input * 10000;
-
-					if (iZA == iZA1) Index_Found = IsomerPtr;
+					// Z and A are recomputed from the matching entry. Example: 260560 gives Z 26
+					// and A 560.
+					if (iZA == iZA1)
+					{
+						Z_Input = iZA1 / 10000;
+						A_Input = iZA1 - Z_Input * 10000;
+						Index_Found = IsomerPtr;
+					}
 					IsomerPtr = Gbl.NucData[IsomerPtr].MetaStablePtr;
 				}
 			}
@@ -2071,7 +2074,7 @@ namespace SegreChart
 						iLineCount++;
 					}
                     // Spin and parity is printed as 0+ when A is below MetaOffset and both Z and
-                    // the level are even. Otherwise the stored Jpi is printed.
+                    // the neutron number are even. Otherwise the stored Jpi is printed.
                     if (A_Input < CONST.MetaOffset && Z_Input % 2 == 0 && Lvl_Input % 2 == 0)
                         sb.Append("  Spin and Parity   0+" + lf);
                     else
