@@ -252,6 +252,12 @@ namespace Tests
 				Assert.Equal("I", ba["sType"]);
 				Assert.True((bool)ba["f3"] && (bool)Tgt.Tables["Nuclides"].Rows[0]["f1"]);	// GenMap: fission, thermal n
 			}
+			// A saved empty library opens again, empty.
+			Answer(() => Click(Target, "MenuItemNewTargetLibrary_Click"), f => DialogResult.No);
+			string empty = Path.Combine(dir, "empty.txt"), error;
+			Assert.True(Library_Manager.ASCII_IO.WriteASCIILibrary(Tgt, empty, true, out error), error);
+			Answer(() => Call(Target, "MenuItemRecentTargets_Click", new MenuItem("&1 " + empty), EventArgs.Empty));
+			Assert.Equal("Target Library:  empty.txt", Target.Text);
 			Target.Dispose();
 			Frm_Target.TargetCommandLineArg = Path.Combine(dir, "targetTrue.txt");
 			try { Start(db); }

@@ -737,6 +737,18 @@ namespace SegreChart
 			// Strips the "&n" prefix that the menu text carries. For example, "&1 C:\x.txt" gives
 			// "C:\x.txt".
 			string sFileName = menuItem.Text.Substring(2).Trim();
+			if(sFileName.Length == 0)
+				return;
+			if(this.Text.Contains("*"))
+			{
+				DialogResult result;
+				result = MessageBox.Show("Do you want to save your work?", "The data library has been modified!",
+					MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+				if(result == DialogResult.Yes)
+				{
+					return;
+				}
+			}
 			LoadTargetDataBase(sFileName, true);
 		}
 
@@ -1702,8 +1714,11 @@ namespace SegreChart
 					listBox1.Items.Add(Convert.ToString(dr["Isotope"]));
 				}
 
-				listBox1.SelectedIndex=0;
-				Retrieve();
+				if(listBox1.Items.Count>0)
+				{
+					listBox1.SelectedIndex=0;
+					Retrieve();
+				}
 				TargetLibraryFileName = strFileName;
 				this.Text ="Target Library:  "+ StrUtils.RemovePath(strFileName);
 				return true;
