@@ -203,7 +203,7 @@ namespace SegreChart
 		{
 			// Zero bytes are turned into spaces so that fixed-width fields keep their length when
 			// shown as text.
-			return System.Text.Encoding.ASCII.GetString(b).Replace((char)0, ' ');
+			return System.Text.Encoding.GetEncoding("iso-8859-1").GetString(b).Replace((char)0, ' ');
 		}
 
 		/// <summary>
