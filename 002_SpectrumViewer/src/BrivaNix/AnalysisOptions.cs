@@ -517,14 +517,16 @@ namespace BrivaNix
         private void ReloadCalArray()
         {
             int intCalibration = listBox3.Items.Count;
+            float[] newCalib = new float[intCalibration + 1];
 
             for (int i = 0; i < intCalibration; i++)
             {
                 string strCalib = listBox3.Items[i].ToString().Trim();
                 // Convert.ToSingle parses with the current culture. A line that does not parse
                 // throws out of this method, and the count below is then not updated.
-                enCalib[i + 1] = Convert.ToSingle(strCalib);
+                newCalib[i + 1] = Convert.ToSingle(strCalib);
             }
+            Array.Copy(newCalib, 1, enCalib, 1, intCalibration);
             // The count is set last, so readers never see a count larger than the number of values
             // just written.
             N_AutoCal_Peaks = intCalibration;
@@ -875,9 +877,11 @@ namespace BrivaNix
 
         private void CmdAdd_Click(object sender, EventArgs e)
         {
-            // The check uses the invariant culture, for example "661.7" passes but "1e3" does not.
+            // The check uses the current culture without group separators, as the array parse does.
             // The text is added exactly as typed, without trimming.
-            if (!IsNumeric(txtEnergy.Text)) return;
+            float fEnergy;
+            if (!float.TryParse(txtEnergy.Text, NumberStyles.Float, NumberFormatInfo.CurrentInfo, out fEnergy)) return;
+            if (listBox3.Items.Count >= enCalib.Length - 1) return;
             listBox3.Items.Add(txtEnergy.Text);
             // Reparses the whole list, so enCalib stays in step with its order and length.
             ReloadCalArray();
