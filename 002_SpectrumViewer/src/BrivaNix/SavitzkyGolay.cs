@@ -29,14 +29,14 @@ namespace BrivaNix
         /// <param name="m"></param>
         internal static void Savgol(double[] c, int np, int nl, int nr, int ld, int m)
         {
-            // Indexing is 1-based: a, b and indx use indices 1..m+1, so size 7 allows m up to 6. c
+            // Indexing is 1-based: a, b and indx use indices 1..m+1, so size 8 allows m up to 6. c
             // must hold at least np+1 elements, and c[0] is not set on the normal path.
             int imj, ipj, kk, k, j, mm;
-            int[] indx = new int[7];
+            int[] indx = new int[8];
             double d = 0.0;
             double fac, sum;
-            double[,] a = new double[7, 7];
-            double[] b = new double[7];
+            double[,] a = new double[8, 8];
+            double[] b = new double[8];
 
 
             // Requires the window to fit in np, m <= 6, ld <= m and nl+nr >= m. Otherwise c[0..np]
