@@ -348,7 +348,7 @@ namespace MCAIOx
                 EVR = (Q1 - yData[M3LFT]) / Q2;
             }
 
-            return (M3LFT - EVR) - (M2LFT - EVL);
+            return (M3LFT - EVR) - (M2LFT + EVL);
         }
 
         static public float ChannelToEnergy(ST_DATA stData, float channel)
