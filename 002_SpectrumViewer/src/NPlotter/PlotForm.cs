@@ -1330,9 +1330,9 @@ namespace NPlotter
 					fpy = new List<float>();
 					double fPos = Ancalc.Peaks.Pos[i];
 					// The peak's start and end energies are converted to channels and clamped to
-					// the range 1 to nChan.
+					// the range 1 to nChan - 1.
 					int nStart = (int)System.Math.Max(MCAIOx.Utils.EnergyToChannel(st_data,Ancalc.Peaks.pks[i]),1);
-					int nEnd = (int)System.Math.Min(MCAIOx.Utils.EnergyToChannel(st_data,Ancalc.Peaks.pke[i]),Zagauss.Spec_Param.nChan);
+					int nEnd = (int)System.Math.Min(MCAIOx.Utils.EnergyToChannel(st_data,Ancalc.Peaks.pke[i]),Zagauss.Spec_Param.nChan - 1);
 					for (int j = nStart ; j <= nEnd ; j++){
 						fpx.Add((float)j);
                         // Identified peaks are drawn from the smoothed counts, with the 0.1 floor.
