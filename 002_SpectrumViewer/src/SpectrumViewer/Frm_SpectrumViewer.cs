@@ -506,16 +506,16 @@ namespace SpectrumViewer
                 }
                 MCAIOx.ST_DATA primarySpec = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.PrimarySpectrumIndex];
                 // The suggested scale is the live-time ratio of the new file to the current one.
-                // For example, 600 s / 300 s gives 2. The user can replace it. Cancel leaves the
-                // primary unchanged, an empty answer keeps the ratio, and text that does not parse
-                // throws, which the catch below handles.
+                // For example, 600 s / 300 s gives 2. The user can replace it. Cancel, or closing
+                // the box, leaves the primary unchanged, an empty answer keeps the ratio, and text
+                // that does not parse throws, which the catch below handles.
                 float normalization = primarySpec.fLiveTime / oldPrimaryData.fLiveTime;
                 InputBoxResult.Normalize = true;
                 InputBox iBox = new InputBox("", "Select Normalization Factor and Mode", normalization.ToString());
                 ScreenUtils.SetScreen(iBox);
                 iBox.ShowDialog();
                 iBox.Dispose();
-                if (InputBoxResult.ReturnCode == DialogResult.Cancel)
+                if (InputBoxResult.ReturnCode != DialogResult.OK)
                 {
                     Cursor = Cursors.Default;
                     return;
@@ -756,9 +756,13 @@ namespace SpectrumViewer
                 int idx = saveFileDialog.FileName.LastIndexOf(".");
                 string extension = saveFileDialog.FileName.Substring(idx).ToLower();
                 Cursor = Cursors.WaitCursor;
-                // Any message returned by WriteSpectrum is ignored here, unlike the batch
+                // Any message returned by WriteSpectrum is shown to the user, as in the batch
                 // handlers.
-                MCAIOx.Spectrum_IO.WriteSpectrum(saveFileDialog.FileName, ref primaryData);
+                String saveResult = MCAIOx.Spectrum_IO.WriteSpectrum(saveFileDialog.FileName, ref primaryData);
+                if (saveResult.Length > 0)
+                {
+                    MessageBox.Show(saveResult, "Spectrum_IO");
+                }
 
             }
             catch (Exception ee)
