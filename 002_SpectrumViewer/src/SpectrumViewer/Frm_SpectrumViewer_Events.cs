@@ -458,7 +458,11 @@ namespace SpectrumViewer
       // This works on the last peak in the list, the one peakScan has just added. The second
       // component is appended after it.
       Peak p = frm_PeakInformation.peaks[frm_PeakInformation.peaks.Count - 1];
-      Peak save = p;
+      Peak save = new Peak();
+      save.channel = p.channel; save.end = p.end; save.energy = p.energy; save.FWch = p.FWch;
+      save.gaussianArea = p.gaussianArea; save.netCounts = p.netCounts; save.grossCounts = p.grossCounts;
+      save.continuumCounts = p.continuumCounts; save.A = p.A; save.fractionalError = p.fractionalError;
+      save.gaussianUncertainty = p.gaussianUncertainty;
       if ( p.channel == 0 || p.start > p.channel || p.channel > p.end ) return;
       int nParameters = 6;
       double[,] sigA = new double[nParameters, nParameters];
@@ -596,7 +600,10 @@ namespace SpectrumViewer
       }
       catch (Exception e)
       {
-        p = save;
+        p.channel = save.channel; p.end = save.end; p.energy = save.energy; p.FWch = save.FWch;
+        p.gaussianArea = save.gaussianArea; p.netCounts = save.netCounts; p.grossCounts = save.grossCounts;
+        p.continuumCounts = save.continuumCounts; p.A = save.A; p.fractionalError = save.fractionalError;
+        p.gaussianUncertainty = save.gaussianUncertainty;
         Console.WriteLine(e.Message);
       }
       return;
