@@ -52,6 +52,7 @@ namespace SpectrumViewer
         {
             InputBoxResult.ReturnCode = DialogResult.OK;
             InputBoxResult.Text = textBoxInput.Text;
+            InputBoxResult.AllowNegative = checkBoxAllowNegativeValues.Checked;
             Close();
         }
 
@@ -116,6 +117,11 @@ namespace SpectrumViewer
             if (radioButtonAdd.Checked)
             {
                 checkBoxAllowNegativeValues.Enabled = false;
+                double d;
+                if(double.TryParse(textBoxInput.Text, out d) && d < 0)
+                {
+                    textBoxInput.Text = (-1 * d).ToString();
+                }
             }
             else
             {
