@@ -120,7 +120,9 @@ namespace SpectrumViewer
                     oneddas[j, 0] = beta[j];
                 }
                 // ... to get "da" then do the matrix 
-                gaussj(oneddcovar, oneddas);
+                string gjMsg = gaussj(oneddcovar, oneddas);
+                if (gjMsg.Length > 0)
+                    return gjMsg;
                 for (j = 0; j < mfit; j++)
                 {
                     for (k = 0; k < mfit; k++)
