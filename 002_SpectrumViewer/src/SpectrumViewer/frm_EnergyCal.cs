@@ -135,9 +135,8 @@ namespace SpectrumViewer
                 // selection throws and lands in the format message below.
                 double channel = double.Parse(words[0]);
                 double energy = double.Parse(words[1]);
-                // The channel is rounded to a whole number here, while rows built at Load and on
-                // edit keep one decimal.
-                List1.Items.Add(channel.ToString("0").PadLeft(8) + ", " + energy.ToString("0.00").PadLeft(8));
+                // The channel keeps one decimal here, as in the rows built at Load and on edit.
+                List1.Items.Add(channel.ToString("0.0").PadLeft(8) + ", " + energy.ToString("0.00").PadLeft(8));
                 List1.SelectedIndex = List1.Items.Count - 1;
             }
             catch
@@ -177,7 +176,7 @@ namespace SpectrumViewer
                 string s = List1.Items[i].ToString();
                 // Each List1 row is "channel, energy". Every writer of List1 must keep that comma
                 // layout, or this parse throws.
-                string[] words = s.Split(',');
+                string[] words = s.Split(new string[] { ", " }, StringSplitOptions.None);
                 channelPoints.Add(double.Parse(words[0]));
                 energyPoints.Add(double.Parse(words[1]));
             }
@@ -282,8 +281,7 @@ namespace SpectrumViewer
             string s = (string)List1.SelectedItem;
             if (s == null) 
                 return;
-            char[] delimiters = { ',' };
-            string[] words = s.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = s.Split(new string[] { ", " }, StringSplitOptions.None);
             double channel = double.Parse(words[0]);
             // Only the energy is replaced; the channel of the selected pair is kept.
             int idx = List1.SelectedIndex;
@@ -318,8 +316,7 @@ namespace SpectrumViewer
             s = (string)List1.SelectedItem;
             if (s == null)
                 return;
-            char[] delimiters2 = { ',' };
-            string[] words2 = s.Split(delimiters2, StringSplitOptions.RemoveEmptyEntries);
+            string[] words2 = s.Split(new string[] { ", " }, StringSplitOptions.None);
             double channel = double.Parse(words2[0]);
             int idx = List1.SelectedIndex;
             List1.Items[idx] = channel.ToString("0.0").PadLeft(8) + ", " + energy.ToString("0.00").PadLeft(8);
