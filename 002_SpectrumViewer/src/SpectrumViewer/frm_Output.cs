@@ -137,6 +137,7 @@ namespace SpectrumViewer
         {
             PrintDialog printDialog1 = new PrintDialog();
             printDialog1.AllowSelection = true;
+            printDialog1.Document = printDoc;
             if (printDialog1.ShowDialog() == DialogResult.OK)
             {
                 try
@@ -172,7 +173,7 @@ namespace SpectrumViewer
             fontHeight = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
             // page.lineCounter carries over to the next page, while the local counter restarts at
             // zero on each page.
-            while (lineCounter < fontHeight && page.lineCounter < page.linesToPrint.GetUpperBound(0))
+            while (lineCounter < fontHeight && page.lineCounter <= page.linesToPrint.GetUpperBound(0))
             {
                 line = page.linesToPrint[page.lineCounter];
                 yPos = topMargin + (lineCounter * printFont.GetHeight(ev.Graphics));
@@ -180,7 +181,7 @@ namespace SpectrumViewer
                 lineCounter++;
                 page.lineCounter++;
             }
-            if (line != null) ev.HasMorePages = true;
+            if (page.lineCounter < page.linesToPrint.Length) ev.HasMorePages = true;
             else ev.HasMorePages = false;
         }
 
