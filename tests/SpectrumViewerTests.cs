@@ -385,6 +385,14 @@ namespace Tests
                 Click(f, "menuItemGraphColors_Click");
                 Assert.Equal(3, Closed.Count);
                 Assert.Equal("What's New in SpectrumViewer", Closed[0]);
+                // An emptied gain box gets a warning from Update Plot instead of an exception.
+                using (var sp = new frm_SpectrumParameters())
+                {
+                    sp.Show();
+                    Get<TextBox>(sp, "txt_Egain").Text = "";
+                    Call(sp, "buttonUpdateChannelEnergyPlot_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal("Spectrum Parameters", Closed[3]);
             });
         }
     }

@@ -817,7 +817,16 @@ namespace SpectrumViewer
 			{
 				if( MessageBox.Show("Keep any changes?","Spectrum Parameters",MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes )
 				{
-					saveParameters();
+					try
+					{
+						saveParameters();
+					}
+					catch (FormatException)
+					{
+						MessageBox.Show("Please enter a valid number in each numeric field.", "Spectrum Parameters", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						e.Cancel = true;
+						return;
+					}
 					Tag = "Parameters Changed";
 				}
 			}
@@ -883,12 +892,26 @@ namespace SpectrumViewer
 
 		private void buttonUpdateShapePlot_Click(object sender, EventArgs e)
 		{
-			plotShapeCalibration();
+			try
+			{
+				plotShapeCalibration();
+			}
+			catch (FormatException)
+			{
+				MessageBox.Show("Please enter a valid number in each shape field.", "Spectrum Parameters", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 		}
 
 		private void buttonUpdateChannelEnergyPlot_Click(object sender, EventArgs e)
 		{
-			plotEnergyCalibration();
+			try
+			{
+				plotEnergyCalibration();
+			}
+			catch (FormatException)
+			{
+				MessageBox.Show("Please enter a valid number in each energy field.", "Spectrum Parameters", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 		}
 
 		private void saveParameters()
