@@ -160,7 +160,7 @@ namespace SquareWaveFilter {
                                 position = ix;
                             }
                         }
-                        iPeak_end_arr[i - 1] = iPeak_start_arr[i] = position;
+                        if (position >= 0) iPeak_end_arr[i - 1] = iPeak_start_arr[i] = position;
                     }
                 }
                 // Any border left inverted is reflected about the apex, so the peak gets a
