@@ -79,7 +79,7 @@ namespace SpectrumViewer
             // FWHMCalibration holds at most 100 points.
             for (int i = 0; i < List1.Items.Count && i < 100; i++)
             {
-                string[] words = List1.Items[i].ToString().Split(',');
+                string[] words = List1.Items[i].ToString().Split(new string[] { ", " }, StringSplitOptions.None);
                 energyPoints.Add(double.Parse(words[0]));
                 fwhmPoints.Add(double.Parse(words[1]));
             }
