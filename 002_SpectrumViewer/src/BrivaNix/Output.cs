@@ -616,6 +616,7 @@ namespace BrivaNix
         {
             PrintDialog printDialog1 = new PrintDialog();
             printDialog1.AllowSelection = true;
+            printDialog1.Document = printDoc;
             if (printDialog1.ShowDialog() == DialogResult.OK)
             {
                 try
@@ -655,7 +656,7 @@ namespace BrivaNix
             linesPerPage = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
 
             // Print each line of the file.
-            while (count < linesPerPage && (page.lineCounter < page.linesToPrint.GetUpperBound(0)))
+            while (count < linesPerPage && (page.lineCounter <= page.linesToPrint.GetUpperBound(0)))
             {
                 line = page.linesToPrint[page.lineCounter];
                 yPos = topPos + (count * printFont.GetHeight(ev.Graphics));
@@ -665,9 +666,8 @@ namespace BrivaNix
                 page.lineCounter++;
             }
 
-            // More pages are requested whenever this page printed at least one line. Printing ends
-            // on the first call that prints nothing.
-            if (line != null)
+            // More pages are requested while lines are left to print.
+            if (page.lineCounter < page.linesToPrint.Length)
                 ev.HasMorePages = true;
             else
                 ev.HasMorePages = false;
