@@ -59,7 +59,7 @@ namespace Tests
 			return db;
 		}
 
-		string MasterDb() { return MakeDb("master.db", File.ReadAllText(Shipped("001_SegreChart/data/MasterLibrary.sql"))); }
+		string MasterDb() { return MakeDb("master.db", File.ReadAllText(Shipped("SegreChart/data/MasterLibrary.sql"))); }
 
 		static object Call(object o, string name, params object[] args)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for NPlot, the outside plotting library that no registry serves, written from this
-// project's callers only (002_SpectrumViewer/src). The control keeps the plots, axes, legend and
+// project's callers only (SpectrumViewer/src). The control keeps the plots, axes, legend and
 // interactions it is handed and paints each LinePlot and PointPlot as a plain polyline inside its
 // axes' world range (taken from the data where an axis sets none), and each VerticalLine as a
 // straight line up from the bottom of the plot area. No ticks, axis text, title or legend are

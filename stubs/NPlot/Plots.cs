@@ -1,5 +1,5 @@
 // Stand-in for NPlot, the outside plotting library that no registry serves, written from this
-// project's callers only (002_SpectrumViewer/src). It keeps what the code hands it; the Windows
+// project's callers only (SpectrumViewer/src). It keeps what the code hands it; the Windows
 // PlotSurface2D paints each LinePlot and PointPlot as a plain polyline inside its axes' world range,
 // and each VerticalLine. Grids, legends and arrows are kept but not drawn; there are no ticks or
 // axis text.
