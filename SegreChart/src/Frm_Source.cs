@@ -1327,9 +1327,9 @@ namespace SegreChart
                 {
                     drLoad = dsSource.Tables["Nuclides"].NewRow();
                     int iZA = Convert.ToInt32(drNuclide[strFld]);
-                    int iZ; int iA; int Lvl;
+                    int iZ; int iA; int iN;
 
-                    Utils.ParseZA(iZA, out iZ, out iA, out Lvl);
+                    Utils.ParseZA(iZA, out iZ, out iA, out iN);
                     drLoad["Isotope"] = drNuclide["Isotope"];
                     drLoad["ZA"] = iZA;
                     drLoad["Z"] = iZ;
@@ -2021,7 +2021,7 @@ namespace SegreChart
 			int iColumns;
 			int Z_Input = 1;
 			int A_Input = 1;
-			int Lvl_Input = 0;
+			int N_Input = 0;
 			// Stays 2 when no chain entry matches the input ZA, so the report then shows entry 2.
 			int Index_Found = 2;
 			bool headerWritten = false;
@@ -2029,12 +2029,12 @@ namespace SegreChart
 			try
 			{	//--- required to match MasterIndex to a MasterStableIndex
 				iZA = Utils.TextToiZA(CurrentNuclide);
-				Utils.ParseZA(iZA, out Z_Input, out A_Input, out Lvl_Input);
-				IsomerPtr = Gbl.ZnMap[Z_Input, Lvl_Input];   // pointer to NucData
+				Utils.ParseZA(iZA, out Z_Input, out A_Input, out N_Input);
+				IsomerPtr = Gbl.ZnMap[Z_Input, N_Input];   // pointer to NucData
 
-				// Walks the isomer chain for this Z and level until the -1 terminator. It keeps
+				// Walks the isomer chain for this Z and N until the -1 terminator. It keeps
 				// the entry whose iZA equals the input.
-				while (IsomerPtr != (int)(-1))
+				while (IsomerPtr != -1)
 				{
                     iZA1 = Gbl.NucData[IsomerPtr].iZA;
 					// Z and A are recomputed from the matching entry. Example: 260560 gives Z 26
@@ -2075,7 +2075,7 @@ namespace SegreChart
 					}
                     // Spin and parity is printed as 0+ when A is below MetaOffset and both Z and
                     // the neutron number are even. Otherwise the stored Jpi is printed.
-                    if (A_Input < CONST.MetaOffset && Z_Input % 2 == 0 && Lvl_Input % 2 == 0)
+                    if (A_Input < CONST.MetaOffset && Z_Input % 2 == 0 && N_Input % 2 == 0)
                         sb.Append("  Spin and Parity   0+" + lf);
                     else
                         sb.Append("  Spin and Parity   " + Gbl.NucData[Index_Found].Jpi + lf);
