@@ -47,7 +47,7 @@ namespace MCAIOx
 
             POLYFIT.FIT(xdat, ydat, wt, n, ord, npt, a, out chi0);
 
-            // Only a[0]..a[2] are kept; a[3] is dropped.
+            // ord counts the coefficients, so the fit fills a[0]..a[2]; a[3] is never written.
             Zero = a[0];
             Slope = a[1];
             Quad = a[2];
