@@ -2180,7 +2180,7 @@ namespace SegreChart
 					iLineCount += 5;
 				}
 
-				if (Gbl.NucData[Index_Found].iP1 == (int)0) lfargn = "-";
+				if (Gbl.NucData[Index_Found].iP1 == 0) lfargn = "-";
 				else
 				{
 					lfargn = Utils.ZAtoElementName(Gbl.NucData[Index_Found].iP1);
@@ -2189,7 +2189,7 @@ namespace SegreChart
 					iLineCount += 2;
 				}
 
-				if (Gbl.NucData[Index_Found].iP2 == (int)0) lfargn = "-";
+				if (Gbl.NucData[Index_Found].iP2 == 0) lfargn = "-";
 				else
 				{
 					lfargn = Utils.ZAtoElementName(Gbl.NucData[Index_Found].iP2);
@@ -2197,7 +2197,7 @@ namespace SegreChart
 					iLineCount++;
 				}
 
-				if (Gbl.NucData[Index_Found].iP3 == (int)0) lfargn = "-";
+				if (Gbl.NucData[Index_Found].iP3 == 0) lfargn = "-";
 				else
 				{
 					lfargn = Utils.ZAtoElementName(Gbl.NucData[Index_Found].iP3);
@@ -2209,7 +2209,7 @@ namespace SegreChart
 				// table.
 				if (Gbl.NucData[Index_Found].Hlife == (float)0.0) goto Exit;
 
-				if (Gbl.NucData[Index_Found].iD1 != (int)0)
+				if (Gbl.NucData[Index_Found].iD1 != 0)
 				{
 					s = Utils.ZAtoElementName(Gbl.NucData[Index_Found].iD1);
 					sb.Append(lf);
@@ -2217,14 +2217,14 @@ namespace SegreChart
 					iLineCount += 2;
 				}
 
-				if (Gbl.NucData[Index_Found].iD2 != (int)0)
+				if (Gbl.NucData[Index_Found].iD2 != 0)
 				{
 					s = Utils.ZAtoElementName(Gbl.NucData[Index_Found].iD2);
 					sb.Append("  Daughter: " + s.PadRight(8) + "    Branching Ratio = " + Gbl.NucData[Index_Found].Br2.ToString("0.000E+00") + lf);
 					iLineCount++;
 				}
 
-				if (Gbl.NucData[Index_Found].iD3 != (int)0)
+				if (Gbl.NucData[Index_Found].iD3 != 0)
 				{
 					s = Utils.ZAtoElementName(Gbl.NucData[Index_Found].iD3);
 					sb.Append("  Daughter: " + s.PadRight(8) + "    Branching Ratio = " + Gbl.NucData[Index_Found].Br3.ToString("0.000E+00") + lf);

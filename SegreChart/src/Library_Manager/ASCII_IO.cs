@@ -463,14 +463,14 @@ namespace Library_Manager
 		/// </summary>
 		private static int encodeGammaFlagWord(ref DataRow dr)
 		{	int flagword = 0;
-			if (!Convert.IsDBNull(dr["f1"])) if ( (bool)dr["f1"]) flagword += (int)1;
-			if (!Convert.IsDBNull(dr["f2"])) if ( (bool)dr["f2"]) flagword += (int)2;
-			if (!Convert.IsDBNull(dr["f3"])) if ( (bool)dr["f3"]) flagword += (int)4;
-			if (!Convert.IsDBNull(dr["f4"])) if ( (bool)dr["f4"]) flagword += (int)8;
-			if (!Convert.IsDBNull(dr["f5"])) if ( (bool)dr["f5"]) flagword += (int)16;
-			if (!Convert.IsDBNull(dr["f6"])) if ( (bool)dr["f6"]) flagword += (int)32;
-			if (!Convert.IsDBNull(dr["f7"])) if ( (bool)dr["f7"]) flagword += (int)64;
-			if (!Convert.IsDBNull(dr["f8"])) if ( (bool)dr["f8"]) flagword += (int)128;
+			if (!Convert.IsDBNull(dr["f1"])) if ( (bool)dr["f1"]) flagword += 1;
+			if (!Convert.IsDBNull(dr["f2"])) if ( (bool)dr["f2"]) flagword += 2;
+			if (!Convert.IsDBNull(dr["f3"])) if ( (bool)dr["f3"]) flagword += 4;
+			if (!Convert.IsDBNull(dr["f4"])) if ( (bool)dr["f4"]) flagword += 8;
+			if (!Convert.IsDBNull(dr["f5"])) if ( (bool)dr["f5"]) flagword += 16;
+			if (!Convert.IsDBNull(dr["f6"])) if ( (bool)dr["f6"]) flagword += 32;
+			if (!Convert.IsDBNull(dr["f7"])) if ( (bool)dr["f7"]) flagword += 64;
+			if (!Convert.IsDBNull(dr["f8"])) if ( (bool)dr["f8"]) flagword += 128;
 			return flagword;
 		}
 
@@ -497,22 +497,22 @@ namespace Library_Manager
 		/// </summary>
 		private static int encodeNuclideFlagWord(ref DataRow dr)
 		{	int flagword = 0;
-			if (!Convert.IsDBNull(dr["f1"])) if ( (bool)dr["f1"]) flagword += ((int)1);
-			if (!Convert.IsDBNull(dr["f2"])) if ( (bool)dr["f2"]) flagword += ((int)2);
-			if (!Convert.IsDBNull(dr["f3"])) if ( (bool)dr["f3"]) flagword += ((int)4);
-			if (!Convert.IsDBNull(dr["f4"])) if ( (bool)dr["f4"]) flagword += ((int)8);
-			if (!Convert.IsDBNull(dr["f5"])) if ( (bool)dr["f5"]) flagword += ((int)16);
-			if (!Convert.IsDBNull(dr["f6"])) if ( (bool)dr["f6"]) flagword += ((int)32);
-			if (!Convert.IsDBNull(dr["f7"])) if ( (bool)dr["f7"]) flagword += ((int)64);
-			if (!Convert.IsDBNull(dr["f8"])) if ( (bool)dr["f8"]) flagword += ((int)128);
-			if (!Convert.IsDBNull(dr["f9"])) if ( (bool)dr["f9"]) flagword += ((int)256);
-			if (!Convert.IsDBNull(dr["f10"])) if ( (bool)dr["f10"]) flagword += ((int)512);
-			if (!Convert.IsDBNull(dr["f11"])) if ( (bool)dr["f11"]) flagword += ((int)1024);
-			if (!Convert.IsDBNull(dr["f12"])) if ( (bool)dr["f12"]) flagword += ((int)2048);
-			if (!Convert.IsDBNull(dr["f13"])) if ( (bool)dr["f13"]) flagword += ((int)4096);
-			if (!Convert.IsDBNull(dr["f14"])) if ( (bool)dr["f14"]) flagword += ((int)8192);
-			if (!Convert.IsDBNull(dr["f15"])) if ( (bool)dr["f15"]) flagword += ((int)16384);
-			if (!Convert.IsDBNull(dr["f16"])) if ( (bool)dr["f16"]) flagword += (int)32768;
+			if (!Convert.IsDBNull(dr["f1"])) if ( (bool)dr["f1"]) flagword += 1;
+			if (!Convert.IsDBNull(dr["f2"])) if ( (bool)dr["f2"]) flagword += 2;
+			if (!Convert.IsDBNull(dr["f3"])) if ( (bool)dr["f3"]) flagword += 4;
+			if (!Convert.IsDBNull(dr["f4"])) if ( (bool)dr["f4"]) flagword += 8;
+			if (!Convert.IsDBNull(dr["f5"])) if ( (bool)dr["f5"]) flagword += 16;
+			if (!Convert.IsDBNull(dr["f6"])) if ( (bool)dr["f6"]) flagword += 32;
+			if (!Convert.IsDBNull(dr["f7"])) if ( (bool)dr["f7"]) flagword += 64;
+			if (!Convert.IsDBNull(dr["f8"])) if ( (bool)dr["f8"]) flagword += 128;
+			if (!Convert.IsDBNull(dr["f9"])) if ( (bool)dr["f9"]) flagword += 256;
+			if (!Convert.IsDBNull(dr["f10"])) if ( (bool)dr["f10"]) flagword += 512;
+			if (!Convert.IsDBNull(dr["f11"])) if ( (bool)dr["f11"]) flagword += 1024;
+			if (!Convert.IsDBNull(dr["f12"])) if ( (bool)dr["f12"]) flagword += 2048;
+			if (!Convert.IsDBNull(dr["f13"])) if ( (bool)dr["f13"]) flagword += 4096;
+			if (!Convert.IsDBNull(dr["f14"])) if ( (bool)dr["f14"]) flagword += 8192;
+			if (!Convert.IsDBNull(dr["f15"])) if ( (bool)dr["f15"]) flagword += 16384;
+			if (!Convert.IsDBNull(dr["f16"])) if ( (bool)dr["f16"]) flagword += 32768;
 			return flagword;
 		}
 
