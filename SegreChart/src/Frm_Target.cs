@@ -1651,12 +1651,12 @@ namespace SegreChart
 						// Negative ratios and ratios below 1e-6 are shown in scientific form.
 						// Others get five decimals, so 0.5 becomes "  0.50000".
 						if(Convert.ToSingle(dvTgt[ix]["BranchingRatio"]) < 0.0f)
-                            addFormat = addFormat + (Convert.ToSingle(dvTgt[ix]["BranchingRatio"]) * 1.0f).ToString("  0.0E+00") + " ";
+                            addFormat = addFormat + Convert.ToSingle(dvTgt[ix]["BranchingRatio"]).ToString("  0.0E+00") + " ";
 						 else if(Convert.ToSingle(dvTgt[ix]["BranchingRatio"]) < 0.000001f)
                              //always use scientific notation for this
-							addFormat = addFormat + " " + (Convert.ToSingle(dvTgt[ix]["BranchingRatio"]) * 1.0f).ToString("  0.0E+00") + " ";
+							addFormat = addFormat + " " + Convert.ToSingle(dvTgt[ix]["BranchingRatio"]).ToString("  0.0E+00") + " ";
 						else
-							addFormat = addFormat + " " + (Convert.ToSingle(dvTgt[ix]["BranchingRatio"]) * 1.0f).ToString("0.00000").PadLeft(9) + " ";
+							addFormat = addFormat + " " + Convert.ToSingle(dvTgt[ix]["BranchingRatio"]).ToString("0.00000").PadLeft(9) + " ";
 
 						// SortIndex is appended only when present, so lines may differ in width.
 						if(!System.Convert.IsDBNull(dvTgt[ix]["SortIndex"]))

@@ -1604,7 +1604,7 @@ namespace BrivaNix
                             y1 = Cfwhm(Convert.ToInt32(x));
                             // A refit more than one FWHM from the found peak is rejected, and the
                             // found channel is used instead, with a note in verbose mode.
-                            if (Math.Abs(xo[m] - x) > y1 * 1.0f)
+                            if (Math.Abs(xo[m] - x) > y1)
                             {
                                 if (AnalysisOptions.INIverboseOutput)
                                 {
