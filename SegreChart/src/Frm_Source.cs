@@ -2041,8 +2041,8 @@ namespace SegreChart
 					// and A 560.
 					if (iZA == iZA1)
 					{
-						Z_Input = iZA1 / 10000;
-						A_Input = iZA1 - Z_Input * 10000;
+						Z_Input = iZA1 / CONST.ZoffSet;
+						A_Input = iZA1 - Z_Input * CONST.ZoffSet;
 						Index_Found = IsomerPtr;
 					}
 					IsomerPtr = Gbl.NucData[IsomerPtr].MetaStablePtr;

@@ -337,8 +337,8 @@ namespace SegreChart
 					TargetDR["Isotope"] = Utils.ZAtoElementName(NewNuclide);
 					TargetDR["ZA"] = NewNuclide;
 					// ZA packs Z times 10000 plus A. For example, 270060 gives Z 27 and A 60.
-					TargetDR["Z"] = NewNuclide/10000;
-					TargetDR["A"] = NewNuclide-(NewNuclide/10000)*10000;
+					TargetDR["Z"] = NewNuclide/CONST.ZoffSet;
+					TargetDR["A"] = NewNuclide-(NewNuclide/CONST.ZoffSet)*CONST.ZoffSet;
 					// A manually added nuclide starts with zero half-life in seconds, no lines and
 					// all flags off. The user fills it in through Edit Nuclide.
 					TargetDR["Halflife"] = 0;

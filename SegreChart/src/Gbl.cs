@@ -8,10 +8,10 @@ namespace SegreChart
 {
     public static class Gbl
     {
-        public static Nuclide[] NucData = new Nuclide[4500];
-        public static MinMax[] zMinMax_A = new MinMax[128];
-        public static int[,] ZnMap = new int[128, 256];
-        public static int[,] S4nMap = new int[128, 256];
+        public static Nuclide[] NucData = new Nuclide[CONST.MAXNUCS];
+        public static MinMax[] zMinMax_A = new MinMax[CONST.ZMAX];
+        public static int[,] ZnMap = new int[CONST.ZMAX, CONST.NMAX];
+        public static int[,] S4nMap = new int[CONST.ZMAX, CONST.NMAX];
 
         public struct MinMax
         {
@@ -79,9 +79,9 @@ namespace SegreChart
 
                 // Clear the maps before each load so entries from a previously loaded library do
                 // not leak into this one.
-                for (I = 0; I < 128; I++)
+                for (I = 0; I < CONST.ZMAX; I++)
                 {
-                    for (K = 0; K < 256; K++)
+                    for (K = 0; K < CONST.NMAX; K++)
                     {
                         ZnMap[I, K] = -1;
                     }
@@ -203,8 +203,8 @@ namespace SegreChart
                     iZA = Convert.ToInt32(Row[pre + "ZA"]);
                     // Integer division splits ZA into Z and the remaining digits. For example,
                     // 92235 gives Z = 92 and a remainder of 235.
-                    iZ = Convert.ToInt32(iZA / 10000);
-                    iN = (int)(iZA - (iZ * 10000));                    // get the ZAA
+                    iZ = Convert.ToInt32(iZA / CONST.ZoffSet);
+                    iN = (int)(iZA - (iZ * CONST.ZoffSet));                    // get the ZAA
                                                                        // must convert ZAA to neutron count.
 
 

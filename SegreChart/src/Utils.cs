@@ -147,12 +147,12 @@ namespace SegreChart
         /// </summary>
         public static int GroundIZA(int iZA)
         {
-            int iZ = iZA / 10000;
-            int iAm = iZA - 10000 * iZ;
+            int iZ = iZA / CONST.ZoffSet;
+            int iAm = iZA - CONST.ZoffSet * iZ;
             // The test is strict, so an A part exactly equal to MetaOffset is left as it is.
             while (iAm > CONST.MetaOffset)
                 iAm -= CONST.MetaOffset;
-            return iZ * 10000 + iAm;
+            return iZ * CONST.ZoffSet + iAm;
         }
 
         /// <summary>
@@ -165,8 +165,8 @@ namespace SegreChart
             {
                 int iOff;
 
-                iZ = iZA / 10000;
-                iA = iZA - 10000 * iZ;
+                iZ = iZA / CONST.ZoffSet;
+                iA = iZA - CONST.ZoffSet * iZ;
                 // The step is 300 unless the A part exceeds 1000, then 1000. This is a fixed local
                 // rule, not CONST.MetaOffset. Example: 270360 gives A part 360, which drops to 60,
                 // so Z = 27, A = 60 and N = 33.
@@ -196,9 +196,9 @@ namespace SegreChart
             {
                 string Element, state;
                 int StateOffset;
-                int Z = iZA / 10000;
+                int Z = iZA / CONST.ZoffSet;
 
-                StateOffset = iZA - Z * 10000;
+                StateOffset = iZA - Z * CONST.ZoffSet;
                 // The tests go from the largest multiple down, so each code matches exactly one
                 // state. Six or more multiples fall into "c" and keep the excess in the mass
                 // number.
@@ -1241,9 +1241,9 @@ namespace SegreChart
                 // left out.
                 if (iZnum > 0)
                 {
-                    return iZ * 10000 + iAdd;
+                    return iZ * CONST.ZoffSet + iAdd;
                 }
-                return iZ * 10000 + ACalc(iZ);
+                return iZ * CONST.ZoffSet + ACalc(iZ);
             }
             catch (Exception lexc)
             {

@@ -119,7 +119,7 @@ namespace Library_Manager
 					// ZA packs Z and A as Z*10000 + A, e.g. Co (27) with A 60 gives 270060; gamma
 					// lines refer to nuclides by their 1-based position in nuzaList, so it must be
 					// filled in file order.
-					targetRow["ZA"] = Convert.ToInt32(targetRow["Z"]) * 10000 + Convert.ToInt32(targetRow["A"]);
+					targetRow["ZA"] = Convert.ToInt32(targetRow["Z"]) * SegreChart.CONST.ZoffSet + Convert.ToInt32(targetRow["A"]);
 					nuzaList.Add(Convert.ToInt32(targetRow["ZA"]));
 					int metaState = 0;
 					// A above 1000 counts metastable steps of 1000, otherwise of 300; e.g. 1060
@@ -371,7 +371,7 @@ namespace Library_Manager
 				nuzaList.Add(Convert.ToInt32(row["ZA"]));
 				// A is recovered from ZA, so the metastable offset stays in the written A field.
 				DataRow nucRow = row;
-				w.WriteLine( nCnt + "\t" + symbols[Convert.ToInt32(row["Z"])] + "\t" + ( (int)row["ZA"] - (int)row["Z"] *10000 ) + "\t" +
+				w.WriteLine( nCnt + "\t" + symbols[Convert.ToInt32(row["Z"])] + "\t" + ( (int)row["ZA"] - (int)row["Z"] *SegreChart.CONST.ZoffSet ) + "\t" +
 				    Convert.ToString(row["P1"]) + "\t" 
 				    + Convert.ToString(row["D1"]) + "\t" + Convert.ToString("0") 
 					+ "\t" + Convert.ToString(row["Halflife"]) + hltu[Convert.ToInt32(row["HalflifeUnits"])] + "\t\t" + Convert.ToString("0.1")
@@ -401,8 +401,8 @@ namespace Library_Manager
 			foreach (DataRow row in dsTgt.Tables["Gammas"].Select("[ZA] > 0", orderByStr))
 			{	tr = row;
 				int ZA = Convert.ToInt32(row["ZA"]);
-				int Z = ZA / 10000;
-				int A = ZA - Z * 10000;
+				int Z = ZA / SegreChart.CONST.ZoffSet;
+				int A = ZA - Z * SegreChart.CONST.ZoffSet;
 				int metaState = 0;
 				for (int include = A > 1000 ? 1000 : 300; A > include; A -= include) { metaState++; }
 
@@ -566,7 +566,7 @@ namespace Library_Manager
 			}
 			// The symbol is not trimmed here, so single-letter elements get a leading space that
 			// the caller trims.
-			string tag = (orderByNuclide) ? symbols[ZA/10000] : "";
+			string tag = (orderByNuclide) ? symbols[ZA/SegreChart.CONST.ZoffSet] : "";
 			return tag + rtnCode.ToString();
 		}
 		
