@@ -755,9 +755,9 @@ namespace BrivaNix
         private static void DrawSteps(int maxChan, int offset, double[] sData, double[] bData)
         {
             // Work arrays are indexed from 1 and sized for the 419-peak cap plus spare slots.
-            int[] pStart = new int[421];
-            int[] pStop = new int[421];
-            int[] flag = new int[421];
+            int[] pStart = new int[Ancalc.MAX_PEAKS];
+            int[] pStop = new int[Ancalc.MAX_PEAKS];
+            int[] flag = new int[Ancalc.MAX_PEAKS];
             int i, start, stop, j, ch, p, d;
             double left = 0, right = 0, c1;
             bool restart;
