@@ -264,6 +264,60 @@ namespace Tests
         }
 
         [Fact]
+        public void InteractiveFit_OnTypedRegions_NoPeakTooManyPeaksEmptyAndLastChannels()
+        {
+            var others = new List<string>();
+            int opened = 0;
+            OnUi(f =>
+            {
+                Open(f, 661.66);
+                var pk = frm_PeakInformation.peaks;
+                pk.Clear();
+                for (int c = 302; c <= 350; c += 4) pk.Add(new Peak { channel = c, A = new double[] { 100, c, 1 } });
+                pk.Add(new Peak { channel = 32765, A = new double[] { 100, 32765, 1 } });
+                for (int c = 425; c <= 428; c++) Frm_SpectrumViewer.primaryData.specData[c] = 0;
+                var pi = new frm_PeakInformation();
+                pi.Show();
+                foreach (string region in new[] { "420 462", "300 360", "32740 32767" })
+                {
+                    // The last region ends on the last channel of a 32768-channel spectrum.
+                    if (region.StartsWith("32")) Frm_SpectrumViewer.primaryData.nChannels = 32768;
+                    Get<TextBox>(pi, "textBoxStart").Text = region.Split(' ')[0];
+                    Get<TextBox>(pi, "textBoxEnd").Text = region.Split(' ')[1];
+                    Press(pi, "buttonFit");
+                }
+                Assert.Contains(frm_PeakInformation.peaks, p => p.fit && p.start >= 32740);
+                pi.Close();
+            }, d =>
+            {
+                if (!(d is frm_InteractiveFit)) { others.Add(d.Text); return; }
+                var count = Get<DomainUpDown>(d, "peakCountUpDown");
+                double[] roi = frm_PeakInformation.roiCounts;
+                switch (opened++)
+                {
+                    case 0:
+                        // No stored peak inside: one peak. Empty channels stay empty for the fit, and
+                        // the residual takes off the step continuum when the continuum is not fitted.
+                        Assert.Equal("1", count.Text);
+                        Assert.Equal(0, roi[6]);
+                        object plotted = Get<System.Collections.IList>(Get<NPlot.Windows.PlotSurface2D>(d, "residuals"), "drawables")[0];
+                        var residual = (double[])Get<NPlot.LinePlot>(plotted, "Drawable").OrdinateData;
+                        double[] gauss = Get<double[]>(d, "gaussian"), step = Get<double[]>(d, "roiContinuum");
+                        for (int n = 0; n < roi.Length; n++) Assert.Equal(roi[n] - gauss[n] - step[n], residual[n], 6);
+                        break;
+                    case 1:
+                        Assert.Equal("12", count.Text);   // thirteen stored peaks, twelve fit in
+                        break;
+                    case 2:
+                        Press(d, "buttonSaveData");
+                        break;
+                }
+            });
+            Assert.Equal(3, opened);
+            Assert.Empty(others);
+        }
+
+        [Fact]
         public void SmearResolution_WidensThePeaksAndKeepsTheCounts()
         {
             OnUi(f =>

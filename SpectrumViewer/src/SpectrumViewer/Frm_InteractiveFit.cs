@@ -1010,8 +1010,8 @@ namespace SpectrumViewer
 			{
 				Peak peak = frm_PeakInformation.peaks[n];
                 // Only peaks strictly inside the ROI are loaded. Peaks on the end channels are
-                // excluded. At most MAXPEAKS peaks fit in the arrays.
-                if (peak.channel > (int) lowEnd  &&  peak.channel < (int) highEnd)   // if (peak is within the roi)
+                // excluded. At most MAXPEAKS peaks fit in the arrays, so further ones are left out.
+                if (peak.channel > (int) lowEnd  &&  peak.channel < (int) highEnd  &&  n_peak < MAXPEAKS)   // if (peak is within the roi)
                 {
                     FWc[n_peak]    = peak.FWch;
 					// The width and centre computed just above are overwritten by the stored fit
@@ -1037,9 +1037,8 @@ namespace SpectrumViewer
 				}
 			}
             // The domain list runs from "12" down to "1", so index MAXPEAKS-n selects the item
-            // "n". When no peak falls inside the ROI, the index is 12, which is past the last
-            // item.
-            peakCountUpDown.SelectedIndex = (MAXPEAKS-n_peak);
+            // "n". When no peak falls inside the ROI, one peak is selected.
+            peakCountUpDown.SelectedIndex = (MAXPEAKS-Math.Max(n_peak, 1));
 
 			// fill boxes...
 			textBoxXo.Text = Xo[0].ToString("0.0");
@@ -1379,7 +1378,7 @@ namespace SpectrumViewer
 				int start = (int) Math.Max(Xo[n] - range*FWc[n], frm_PeakInformation.roiChannels[0]);
 				int end   = (int) Math.Min(Xo[n] + range*FWc[n], frm_PeakInformation.roiChannels[frm_PeakInformation.roiChannels.Length-1]);
 				start = Math.Max(start,3);
-				end   = Math.Min(end, nchan-1);
+				end   = Math.Min(end, nchan-2);
 
 				// adjusting start and endchannels to find embedded peaks from the spectrum data
 				while (specPt[start-1] <= specPt[start])
@@ -1765,22 +1764,23 @@ namespace SpectrumViewer
 			// create arrays of data
 			plotEnergy = new double[nChannels];
 			dummy      = new double[nChannels];
+			double[] plotCounts = (double[])frm_PeakInformation.roiCounts.Clone();
 
 			for (int m=0;m<nChannels;m++)
 			{
 				double chan = m + frm_PeakInformation.roiChannels[0];
 				plotEnergy[m] = eZero + eGain*chan + eQuad*Math.Pow(chan,2.0);
 
-                // Counts at or below 0.1 are raised to 0.1 in the shared roiCounts array, so the
-                // log axis never sees zero. This also changes the data used by later fits.
-                if (frm_PeakInformation.roiCounts[m] <= 0.1)
-                    frm_PeakInformation.roiCounts[m] = 0.1f;
+                // Counts at or below 0.1 are raised to 0.1 in a copy that is plotted, so the log
+                // axis never sees zero while the fits keep the counts in roiCounts.
+                if (plotCounts[m] <= 0.1)
+                    plotCounts[m] = 0.1f;
 
-				if (frm_PeakInformation.roiCounts[m] < countsMin)
-					countsMin = frm_PeakInformation.roiCounts[m];
+				if (plotCounts[m] < countsMin)
+					countsMin = plotCounts[m];
 
-				if (frm_PeakInformation.roiCounts[m] > countsMax)
-					countsMax = frm_PeakInformation.roiCounts[m];
+				if (plotCounts[m] > countsMax)
+					countsMax = plotCounts[m];
 	
 				// The dummy series exists only to give the top energy axis a plot to scale
 				// against.
@@ -1792,7 +1792,7 @@ namespace SpectrumViewer
 			{
 				NPlot.LinePlot lp = new NPlot.LinePlot();
 
-				lp.OrdinateData = frm_PeakInformation.roiCounts;
+				lp.OrdinateData = plotCounts;
 				lp.AbscissaData = frm_PeakInformation.roiChannels;
 				lp.Label = "Raw Spectrum";
 				lp.Pen = new System.Drawing.Pen(System.Drawing.Color.Blue,2.0f);
@@ -1925,10 +1925,10 @@ namespace SpectrumViewer
 
 				for (int n=0;n<nChannels;n++)
 				{
-					// The residual subtracts the polynomial continuum even when the step continuum
-					// was used for the fit. It relies on gaussian and continuum from the same
-					// makePlot pass.
-					residual[n] = frm_PeakInformation.roiCounts[n] - gaussian[n] - continuum[n];
+					// The residual subtracts the continuum the fit used: the polynomial when the
+					// continuum is fitted, otherwise the step estimate. It relies on gaussian and
+					// continuum from the same makePlot pass.
+					residual[n] = frm_PeakInformation.roiCounts[n] - gaussian[n] - (checkBoxFitContinuum.Checked ? continuum : roiContinuum)[n];
 					double q = Math.Max(frm_PeakInformation.roiCounts[n], continuum[n]+gaussian[n]);
 					my_max = Math.Max(my_max, q);
 					my_min = Math.Min(my_min, frm_PeakInformation.roiCounts[n]);
