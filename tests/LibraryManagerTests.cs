@@ -252,6 +252,17 @@ namespace Tests
 				Assert.Equal("I", ba["sType"]);
 				Assert.True((bool)ba["f3"] && (bool)Tgt.Tables["Nuclides"].Rows[0]["f1"]);	// GenMap: fission, thermal n
 			}
+			// A blank line before the header is passed over; a nuclide line that does not parse
+			// (an unknown symbol) fails the read.
+			string saved = File.ReadAllText(Path.Combine(dir, "targetTrue.txt"));
+			string blank = Path.Combine(dir, "blank.txt"), bad = Path.Combine(dir, "bad.txt");
+			File.WriteAllText(blank, "\n" + saved.Substring(saved.IndexOf("\t2\t")));
+			File.WriteAllText(bad, saved.Replace("\tBa\t", "\tQq\t"));
+			Answer(() => Call(Target, "MenuItemRecentTargets_Click", new MenuItem("&1 " + blank), EventArgs.Empty));
+			Assert.Equal(new[] { "Co-60 ", "Ba-137m" }, Items(Target, "listBox1"));
+			Answer(() => Call(Target, "MenuItemRecentTargets_Click", new MenuItem("&1 " + bad), EventArgs.Empty));
+			Assert.Equal("Target Library:  None", Target.Text);
+			Assert.Contains(dialogs, d => d.StartsWith("Error reading data in Library: " + bad));
 			// A saved empty library opens again, empty.
 			Answer(() => Click(Target, "MenuItemNewTargetLibrary_Click"), f => DialogResult.No);
 			string empty = Path.Combine(dir, "empty.txt"), error;

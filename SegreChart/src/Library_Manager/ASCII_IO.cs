@@ -62,7 +62,7 @@ namespace Library_Manager
 			
 			try	{
 				// Header: the nuclide count and gamma count, then an optional format marker and a date field.
-				do { line = dataReader.ReadLine().Trim(); arr = line.Split(new char[] {}, 11, StringSplitOptions.RemoveEmptyEntries); } while (arr[n] == "#" || line.Length == 0);
+				do { line = dataReader.ReadLine().Trim(); arr = line.Split(new char[] {}, 11, StringSplitOptions.RemoveEmptyEntries); } while (line.Length == 0 || arr[n] == "#");
 					nuclideCnt = Convert.ToInt32(arr[n++]);
 					z          = Convert.ToInt32(arr[n++]);
 				if(n < arr.Length) 
@@ -128,7 +128,7 @@ namespace Library_Manager
 					int include = A > 1000 ? 1000 : 300;
 					while (A > include) { metaState++; A -= include; }
 					// metaChar has five entries, so more than four metastable steps throws and
-					// stops the remaining nuclides from loading.
+					// fails the read.
 					targetRow["Isotope"] = symbols[Convert.ToInt32(targetRow["Z"])] + "-" + A.ToString() + metaChar[metaState];
 					targetRow["P1"] = Convert.ToInt32(arr[off++]);
 					targetRow["P2"] =  0;
@@ -212,6 +212,11 @@ namespace Library_Manager
 				}
 			} catch (Exception oops) {
 				Console.WriteLine("ReadASCII-W-Nuclides " + oops.Message);
+				// A nuclide line that does not parse fails the read, as a bad gamma line does.
+				MessageBox.Show("data: " + line + newLine + oops.Message, "Error reading data in Library: " + LibraryFileName);
+				logInfo += newLine + StringFolder(" Error reading data in Library: " + LibraryFileName + newLine + " data: " + line + newLine + oops.Message) + newLine;
+				dataReader.Close();
+				return false;
 			}
 			try	{  // Now parse and process the Gamma-ray Energy data lines...
 				Gamma gr;
