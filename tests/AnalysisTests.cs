@@ -120,6 +120,30 @@ namespace Tests
         }
 
         [Fact]
+        public void SpectrumAnalysis_InternalBackgroundTwice_LeavesTheLoadedSpectrumAsItWas()
+        {
+            string file = Setup(), background = Path.Combine(Dir, "background.txt");
+            File.WriteAllLines(background, new[] { "1024 1000 1000 0 0.5 0 background" }.Concat(Enumerable.Repeat("40", 1024)));
+            AnalysisOptions.INIsubtractInternalBackground = true;
+            OnSta(() =>
+            {
+                MCAIOx.Spectrum_IO.ReadSpectrum(file, MCAIOx.Spectrum_IO.SpectrumType.spectrum);
+                MCAIOx.Spectrum_IO.ReadSpectrum(background, MCAIOx.Spectrum_IO.SpectrumType.background);
+                float[] loaded = (float[])MCAIOx.Spectrum_IO.st_DataArray[0].specData.Clone();
+                var areas = new System.Collections.Generic.List<double>();
+                for (int run = 0; run < 2; run++)
+                {
+                    using (var output = new Output { Tag = "synthetic" }) { output.Show(); Application.DoEvents(); }
+                    areas.Add(Ancalc.Peaks.area[1]);
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                }
+                Assert.Equal(loaded, MCAIOx.Spectrum_IO.st_DataArray[0].specData);
+                Assert.Equal(areas[0], areas[1]);
+            });
+            AnalysisOptions.INIsubtractInternalBackground = false;
+        }
+
+        [Fact]
         public void SpectrumAnalysis_EnergyZeroAtOrBelowZero_FindsTheSamePeaks()
         {
             // 4096 channels at 0.498 keV, four peaks of the default germanium width: channel 0

@@ -206,20 +206,22 @@ namespace BrivaNix
             MCAIOx.ST_DATA st_databkg = new MCAIOx.ST_DATA();
 
             st_data = MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.PrimarySpectrumIndex];
+            float[] counts = st_data.specData;
             // A positive energy gain in the background slot is the only check that a background
             // spectrum is present.
             if (AnalysisOptions.INIsubtractInternalBackground && MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.BackgroundSpectrumIndex].fEGain > 0f)
             {
                 Zagauss.internalBackgroundSubtracted = true;
+                // st_data is the primary spectrum in st_DataArray itself, so the subtraction goes
+                // into a copy of its counts: the loaded spectrum stays as it was and a second run
+                // starts from the same data.
+                counts = (float[])counts.Clone();
                 // The loop runs over the primary spectrum's channel count, so the background must
                 // have at least as many channels.
                 for (int i = 0; i < MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.PrimarySpectrumIndex].nChannels; i++)
                 {
-                    // specData is an array, so the struct copy shares it with the primary spectrum
-                    // in st_DataArray. The subtraction therefore changes the loaded spectrum
-                    // itself. Each channel is kept at 0.1 or more, so no channel ends up zero or
-                    // negative.
-                    st_data.specData[i] = (float)Math.Max(0.1, st_data.specData[i] - MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.BackgroundSpectrumIndex].specData[i]);
+                    // Each channel is kept at 0.1 or more, so no channel ends up zero or negative.
+                    counts[i] = (float)Math.Max(0.1, counts[i] - MCAIOx.Spectrum_IO.st_DataArray[MCAIOx.Spectrum_IO.BackgroundSpectrumIndex].specData[i]);
                 }
             }
             else
@@ -228,7 +230,7 @@ namespace BrivaNix
             }
             Zagauss.Spec_Param.nChan = st_data.nChannels;
             for (int count = 0; count < st_data.nChannels; count++)
-                Zagauss.specData[count] = st_data.specData[count];
+                Zagauss.specData[count] = counts[count];
 
             // Copy Spec_Param Variables
             try
