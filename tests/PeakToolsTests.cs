@@ -136,8 +136,12 @@ namespace Tests
             {
                 Open(f, Lines);
                 Click(f, "menuItemPeakScanExecute_Click");
-                // The peaks are named with energies of E = 2 + 1.4*ch + 1e-5*ch^2.
-                Click(f, "energyCalibration_Click");
+                // The peaks are named with energies of E = 2 + 1.4*ch + 1e-5*ch^2, under a
+                // comma-decimal locale.
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try { Click(f, "energyCalibration_Click"); }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
                 var pk = frm_PeakInformation.peaks;
                 Assert.InRange(Frm_SpectrumViewer.primaryData.fEGain, 1.399, 1.401);
                 Assert.InRange(Frm_SpectrumViewer.primaryData.fEZero, 1.9, 2.1);
@@ -147,6 +151,8 @@ namespace Tests
             {
                 var cal = d as frm_EnergyCal;
                 if (cal == null) return;
+                // The dot-decimal standard lines read the same.
+                Assert.Contains(Get<ListBox>(cal, "listBoxStandardEnergies").Items.Cast<string>(), e => e.StartsWith("   661,66 "));
                 cal.List1.Items.Clear();
                 foreach (Peak p in frm_PeakInformation.peaks)
                     cal.List1.Items.Add(p.channel.ToString("0.000") + ", " + (2 + 1.4 * p.channel + 1e-5 * p.channel * p.channel).ToString("0.0000"));

@@ -129,9 +129,13 @@ namespace Tests
                 Assert.True(Get<MenuItem>(f, "menuItemEnergy").Checked);
                 var combo = Get<ComboBox>(f, "comboBoxCalibrationSources");
                 Assert.Contains("Co-60", combo.Items.Cast<object>().Select(o => o.ToString()));
-                // The isotope combo maps items to line lists across the separators.
+                // The isotope combo maps items to line lists across the separators; the dot-decimal
+                // lines read the same under a comma-decimal locale.
                 var iso = Get<ComboBox>(f, "comboBoxIsotopeSources");
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
                 iso.SelectedIndex = iso.Items.IndexOf("Cs-137");
+                Thread.CurrentThread.CurrentCulture = culture;
                 Assert.Equal(new[] { 661.66f }, Get<List<float>>(f, "isotopePeakList"));
                 Frm_SpectrumViewer.ChannelByChannel = true;
                 f.Close();

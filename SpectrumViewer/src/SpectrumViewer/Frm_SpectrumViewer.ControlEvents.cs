@@ -345,9 +345,10 @@ namespace SpectrumViewer
 		// ==========================================================================           
 		private float Parse(String s)
 		{
-			// Text that does not parse yields 0 rather than an exception.
+			// Text that does not parse yields 0 rather than an exception. The line files are
+			// written with a dot decimal separator, whatever the locale.
 			float val;
-			float.TryParse(s, out val);
+			float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val);
 			return val;
 		}
 		// ==========================================================================                  

@@ -68,14 +68,15 @@ namespace SpectrumViewer
                         string[] words = line.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
 
                         // The first field is the energy and the optional second is a percentage.
-                        // It is shown as a fraction, so 85.1 prints as 85.10%.
-                        double energy = double.Parse(words[0]);
+                        // It is shown as a fraction, so 85.1 prints as 85.10%. The file is written with
+                        // a dot decimal separator, whatever the locale.
+                        double energy = double.Parse(words[0], CultureInfo.InvariantCulture);
                         double branching = 0;
                         StringBuilder sb = new StringBuilder();
                         sb.Append(energy.ToString("0.00").PadLeft(9));
                         if (words.Length > 1)
                         {
-                            branching = double.Parse(words[1]);
+                            branching = double.Parse(words[1], CultureInfo.InvariantCulture);
                             sb.Append((branching / 100.0).ToString("0.00%").PadLeft(11));
                         }
                         listBoxStandardEnergies.Items.Add(sb.ToString());
