@@ -177,6 +177,41 @@ namespace Tests
         }
 
         [Fact]
+        public void SquareWaveAnalysis_OfAn8kSpectrum_MergesClosePeaksAndCapsTheEnergyError()
+        {
+            // 8192 channels at 0.5 keV, flat 100 counts, narrow peaks at channels 1000 and 1009
+            // (within the resolution window, so the lower one is merged away) and 3000; the report
+            // counts channels from 1. The
+            // library's lines (150, 250, 350 keV) lie far below the nearest peak (500 keV).
+            string file = Setup();
+            var counts = Enumerable.Range(0, 8192).Select(i => 100 + 4000 * Math.Exp(-Math.Pow(i - 1000, 2) / 2)
+                + 2000 * Math.Exp(-Math.Pow(i - 1009, 2) / 2) + 4000 * Math.Exp(-Math.Pow(i - 3000, 2) / 2));
+            File.WriteAllLines(file, new[] { "8192 1000 1000 0 0.5 0 synthetic" }.Concat(counts.Select(c => c.ToString("0"))));
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Dir;
+            SpectrumViewer.INI.Path = Path.Combine(Dir, "SpectrumViewer.ini");   // as the main window sets it
+            OnSta(() =>
+            {
+                MCAIOx.Spectrum_IO.ReadSpectrum(file, MCAIOx.Spectrum_IO.SpectrumType.spectrum);
+                typeof(SpectrumViewer.Frm_SpectrumViewer).Assembly.GetType("SpectrumViewer.SpecAnal")
+                    .GetMethod("Analyze", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                var report = Application.OpenForms.OfType<SegreChart.Frm_Output>().Single();
+                string text = report.RichTextBox.Text;
+                report.Close();
+                Assert.Contains("2  Peaks found", text);
+                // The second peak keeps its own region.
+                var row = text.Split('\n').Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    .First(w => w.Length > 3 && w[0] == "2" && w[3] == "3001");
+                Assert.InRange(int.Parse(row[1]), 2990, 3001);
+                Assert.InRange(int.Parse(row[2]), 3001, 3012);
+                // Each line's error counts at most 2 FWHM, so chi2 stays near 3, not 15 or more.
+                foreach (string nuclide in new[] { "Xx-99", "Yy-88" })
+                    Assert.InRange(double.Parse(text.Split('\n').Single(l => l.Contains(" " + nuclide + " ")).Split(' ').Last()), 2.5, 3.5);
+            });
+            Environment.CurrentDirectory = cwd;
+        }
+
+        [Fact]
         public void LMDriver_FitsGaussianOnLinearBackground_RejectsTooFewPoints()
         {
             int m = 41;

@@ -46,8 +46,8 @@ namespace SpectrumViewer
 
         /// <summary>
         /// Reads the primary spectrum, writes convolute.txt to the current directory, and shows the
-        /// report in a new SegreChart.Frm_Output window. The local arrays hold up to 4096 channels, indexed
-        /// from 1.
+        /// report in a new SegreChart.Frm_Output window. The local arrays hold the primary spectrum's
+        /// channels, indexed from 1.
         /// </summary>
         internal static void Analyze()
         {
@@ -78,10 +78,10 @@ namespace SpectrumViewer
             Int32[] Ilib_arr = new Int32[MAX_LIB_ISOTOPES];
             double[] chi2_lib_arr = new double[MAX_LIB_ISOTOPES];
 
-            double[] Ctemp_arr = new double[4097];
+            double[] Ctemp_arr = new double[Spectrum_IO.st_DataArray[Spectrum_IO.PrimarySpectrumIndex].nChannels + 1];
 
-            double[] conv_arr = new double[4097];
-            double[] conv_sig_arr = new double[4097];
+            double[] conv_arr = new double[Ctemp_arr.Length];
+            double[] conv_sig_arr = new double[Ctemp_arr.Length];
 
             double[] peak_height_arr = new double[200];
             Int32[] peak_start_arr = new Int32[200];
@@ -228,7 +228,7 @@ namespace SpectrumViewer
         //---------------------------------------------------------
         //  This subroutine convolutes the spectrum with a square
         //  top-less triangular (SWF) filter function.  The c_arr array
-        //  contains the spectrum (indexed 1 -> 4096).  The M value
+        //  contains the spectrum (indexed 1 -> nchan).  The M value
         //  specifies a range +/- over which the top-less triangular
         //  function is convoluted.  The SWF function returns a value
         //  of -1 if the absolute value of i is greater than M/2.
@@ -430,8 +430,7 @@ namespace SpectrumViewer
             Int32 ipeak = 1;
 
             // Merging repeats at the same ipeak without advancing, so chains of close peaks
-            // collapse one by one. Only pos and height are shifted; start and end stay aligned
-            // with the original numbering.
+            // collapse one by one. Start, end, pos and height are shifted together.
             while (ipeak <= num_true_peaks - 1)
             {
                 peak_sep = peak_pos[ipeak + 1] - peak_pos[ipeak];
@@ -447,6 +446,8 @@ namespace SpectrumViewer
                         //  index number.
                         for (Int32 li = ipeak + 1; li <= num_peaks - 1; li++)
                         {
+                            peak_start[li] = peak_start[li + 1];
+                            peak_end[li] = peak_end[li + 1];
                             peak_pos[li] = peak_pos[li + 1];
                             peak_height[li] = peak_height[li + 1];
                         }
@@ -458,6 +459,8 @@ namespace SpectrumViewer
                         //  Definition of REMOVE
                         for (Int32 li = ipeak; li <= num_peaks - 1; li++)
                         {
+                            peak_start[li] = peak_start[li + 1];
+                            peak_end[li] = peak_end[li + 1];
                             peak_pos[li] = peak_pos[li + 1];
                             peak_height[li] = peak_height[li + 1];
                         }
@@ -592,10 +595,9 @@ namespace SpectrumViewer
 
                     E_error = E_lib_peak - E_spec_peak;
 
-                    // Caps only positive errors at 2*FWHM. A negative error (spectrum peak above
-                    // the library energy) passes through uncapped; squaring later removes its
-                    // sign.
-                    double temp1 = Math.Min(E_error, 2.0 * FWHM);
+                    // The size of the error is capped at 2*FWHM, whichever side the spectrum peak
+                    // lies on; squaring later removes its sign.
+                    double temp1 = Math.Min(Math.Abs(E_error), 2.0 * FWHM);
 
                     double temp2 = temp1 / spec_sigma;
 
