@@ -144,6 +144,28 @@ namespace Tests
         }
 
         [Fact]
+        public void SpectrumAnalysis_SystemBackground_RecountsAnAreaFromTheContinuumAtThePeak()
+        {
+            // A peak of area 16000 at channel 400 on an empty continuum, 1000 counts a channel
+            // below channel 300: the fitted area is not below the gross counts, so the continuum at
+            // the region's ends (empty) is taken off again. No background line is near the peak.
+            string file = Setup(), systemBackground = Path.Combine(Dir, "systemBackground.txt");
+            File.WriteAllLines(file, new[] { "1024 1000 1000 0 0.5 0 synthetic" }.Concat(Enumerable.Range(0, 1024)
+                .Select(i => Math.Round((i < 300 ? 1000 : 0) + 16000 * G(i, 400, 6 / 2.3548)).ToString())));
+            File.WriteAllLines(systemBackground, new[] { "1  1000", "2000.0  1.0" });
+            AnalysisOptions.INIsystemBackground_File = systemBackground;
+            OnSta(() =>
+            {
+                MCAIOx.Spectrum_IO.ReadSpectrum(file, MCAIOx.Spectrum_IO.SpectrumType.spectrum);
+                using (var output = new Output { Tag = "synthetic" }) { output.Show(); Application.DoEvents(); }
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                int p = Enumerable.Range(1, Ancalc.Peaks.nPeaks).Single(k => Math.Abs(Ancalc.Peaks.chn[k] - 400) < 1);
+                Assert.InRange(Ancalc.Peaks.area[p], 15500, 16500);
+            });
+            AnalysisOptions.INIsystemBackground_File = string.Empty;
+        }
+
+        [Fact]
         public void SpectrumAnalysis_EnergyZeroAtOrBelowZero_FindsTheSamePeaks()
         {
             // 4096 channels at 0.498 keV, four peaks of the default germanium width: channel 0

@@ -1140,9 +1140,9 @@ namespace BrivaNix
                     /// Special check bug in step routine.
                     if (Ancalc.Peaks.pks[ii] != Ancalc.Peaks.pke[ii - 1])
                     {
-                        /// Recalc StepCount from actual channels
-                        stepCnt = (Gross(Convert.ToInt32(sp), Convert.ToInt32(sp), B) +
-                                            Gross(Convert.ToInt32(ep), Convert.ToInt32(ep), B)) / 2.0;
+                        /// Recalc StepCount from actual channels (B is shifted by DATA_SHIFT)
+                        stepCnt = (Gross(Convert.ToInt32(sp) + DATA_SHIFT, Convert.ToInt32(sp) + DATA_SHIFT, B) +
+                                            Gross(Convert.ToInt32(ep) + DATA_SHIFT, Convert.ToInt32(ep) + DATA_SHIFT, B)) / 2.0;
                         int_Peak = int_Gross_Count - stepCnt * int_Width;
 
                         if (DEBUG_INFO)
@@ -2076,8 +2076,8 @@ namespace BrivaNix
                     {
                         // Results are rejected when a fitted sigma moves beyond a factor of 5
                         // either way from its seed, or when any area is not positive. One bad peak
-                        // sends the whole multiplet to the linear fit, although peaks processed
-                        // earlier in the loop have already been written.
+                        // sends the whole multiplet to the linear fit, which puts back the widths
+                        // of peaks written earlier in the loop.
                         float test = Convert.ToSingle(Math.Abs(A[i1 + 2]) / cFWHM[j1]);
                         if (DEBUG_INFO)
                             Debug.Print("FitGaussians-I- FWHM-Test = " + test);
@@ -2191,8 +2191,10 @@ namespace BrivaNix
                     for (int i = iStartRegion; i <= iEndRegion; i++)
                     {
                         j2 = i - iStartRegion;
-                        // Widths stay at their seeds, so area = FWHM * height * 1.0645 and the
-                        // relative error is sigma(height)/height.
+                        // Widths go back to their seeds, which a rejected nonlinear fit may have
+                        // overwritten, so area = FWHM * height * 1.0645 and the relative error is
+                        // sigma(height)/height.
+                        Ancalc.Peaks.fwhm[i] = cFWHM[j2] * 2.35480;
                         Ancalc.Peaks.area[i] = Ancalc.Peaks.fwhm[i] * Convert.ToSingle(A[j2] * 1.0645);
                         double bsi = Math.Sqrt(bs[j2, j2]);
                         Ancalc.Peaks.err[i] = Math.Min(Convert.ToSingle(bsi / A[j2]), 1.0f);
