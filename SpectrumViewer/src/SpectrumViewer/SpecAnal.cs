@@ -713,10 +713,10 @@ namespace SpectrumViewer
                 String[] tokens;
                 do
                 {
-                    // A line is a comment only when "#" stands alone as the first token. The first
-                    // non-comment line must start with the isotope count.
+                    // A line is a comment only when "#" stands alone as the first token; blank
+                    // lines are passed over. The first other line must start with the isotope count.
                     tokens = ParseDelimitedString(inFile.ReadLine(), 0, false);
-                } while (tokens[j] == "#");
+                } while (tokens.Length == 0 || tokens[j] == "#");
 
                 num_lib_isotopes = Convert.ToInt32(tokens[j++]);
 
