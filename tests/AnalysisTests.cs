@@ -203,9 +203,8 @@ namespace Tests
         {
             // 8192 channels at 0.5 keV, flat 100 counts, narrow peaks at channels 1000 and 1009
             // (within the resolution window, so the lower one is merged away) and 3000; the report
-            // counts channels from 1. The
-            // library's lines (150, 250, 350 keV) lie far below the nearest peak (500 keV); a
-            // blank line stands before its header.
+            // counts channels from 1. The library's lines (150, 250, 350 keV) lie far below the
+            // nearest peak (500 keV); a blank line stands before its header.
             string file = Setup(), library = AnalysisOptions.INIlibrary_File;
             File.WriteAllText(library, "\n" + File.ReadAllText(library).Substring(2));
             var counts = Enumerable.Range(0, 8192).Select(i => 100 + 4000 * Math.Exp(-Math.Pow(i - 1000, 2) / 2)
